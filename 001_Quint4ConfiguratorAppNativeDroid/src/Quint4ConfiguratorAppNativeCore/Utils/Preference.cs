@@ -1,0 +1,9 @@
+namespace Quint4ConfiguratorAppNativeCore.Utils
+{
+    public enum Preference
+    {
+        EulaAccepted,
+        PrivacyPolicyAccepted,
+        AppVersionCode
+    }
+}

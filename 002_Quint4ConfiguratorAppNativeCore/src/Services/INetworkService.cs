@@ -1,0 +1,7 @@
+namespace Quint4ConfiguratorAppNativeCore.Services
+{
+    public interface INetworkService
+    {
+        bool IsDeviceConnected();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Quint4ConfiguratorAppNativeCore.Utils
+{
+    public interface IVibratorHelper
+    {
+        void ErrorVibration();
+
+        void SucessVibration();
+    }
+}

@@ -1,0 +1,11 @@
+using MvvmCross.Navigation;
+
+namespace Quint4ConfiguratorAppNativeCore.ViewModels
+{
+    public class AboutViewModel : BaseViewModel
+    {
+        public AboutViewModel(IMvxNavigationService navigationService) : base(navigationService)
+        {
+        }
+    }
+}

@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using System.Linq;
+using Quint4Configurator.Model;
+using Quint4Configurator.Tools;
+
+namespace Quint4Configurator.Services
+{
+    public class ConfigurationManager : IConfigurationManager
+    {
+        IFileHelper fileHelper;
+
+        #region Constructor
+
+        public ConfigurationManager(IFileHelper fileHelper)
+        {
+            this.fileHelper = fileHelper;
+        }
+        #endregion
+
+        #region IConfigurationManager Members
+        public IList<string> GetAllConfigurations()
+        {
+            return RemoveFileExtension(fileHelper.GetList(), ".psq4");
+        }
+
+        private static IList<string> RemoveFileExtension(IList<string> configurationFileNames, string fileExtension)
+        {
+            IList<string> result = new List<string>();
+            if (configurationFileNames != null && configurationFileNames.Count > 0)
+            {
+                foreach (var configurationFileName in configurationFileNames)
+                {
+                    if (configurationFileName.EndsWith(fileExtension))
+                    {
+                        result.Add(configurationFileName.Substring(0, configurationFileName.IndexOf(fileExtension)));
+                    }
+                }
+            }
+            return result;
+        }
+
+        public void LoadExistingConfiguration(string configurationName, IPowerSupplyConfigurator configurator)
+        {
+            ConfigurationValidator.ValidateLoadUserConfiguration(configurationName, configurator);
+
+            var xmlDocument = fileHelper.Load(Location.Storage, configurationName + ".psq4");
+            if (xmlDocument != null)
+            {
+                configurator.Deserialize(xmlDocument);
+            }
+            else
+            {
+                throw new PowerSupplyConfigurationException(ConfigurationErrorCode.ConfigurationNotFound);
+            }
+        }
+
+        public void LoadDeviceConfiguration(string partNumber, IPowerSupplyConfigurator configurator)
+        {
+            ConfigurationValidator.ValidateLoadDeviceConfiguration(partNumber, configurator);
+
+            var xmlDocument = fileHelper.Load(Location.Resources, partNumber + ".new");
+            if (xmlDocument != null)
+            {
+                configurator.Deserialize(xmlDocument);
+            }
+            else
+            {
+                throw new PowerSupplyConfigurationException(ConfigurationErrorCode.ConfigurationNotFound);
+            }
+        }
+
+        public void SaveConfiguration(string configurationName, IPowerSupplyConfigurator configurator)
+        {
+            ConfigurationValidator.ValidateSaveConfiguration(configurationName, configurator);
+
+            string xmlDocument = configurator.Serialize();
+            fileHelper.Save(configurationName + ".psq4", xmlDocument);
+        }
+
+        public bool ExistsConfiguration(string configurationName)
+        {
+            ConfigurationValidator.ValidateExistsConfiguration(configurationName);
+
+            var availableConfigurationNames = RemoveFileExtension(fileHelper.GetList(), ".psq4");
+            return availableConfigurationNames.Contains(configurationName);
+        }
+
+        public void DeleteConfigurations(IList<string> configurationNames)
+        {
+            var filenames = configurationNames.Select(c => c + ".psq4").ToList();
+            if (!fileHelper.Delete(filenames))
+            {
+                throw new PowerSupplyConfigurationException("An error occurred while deleting the configurations");
+            }
+        }
+
+        public bool UndoDeleteConfigurations()
+        {
+            return fileHelper.UndoDelete();
+        }
+
+        public void RenameConfiguration(string oldName, string newName)
+        {
+            if (!fileHelper.Rename(oldName + ".psq4", newName + ".psq4"))
+            {
+                throw new PowerSupplyConfigurationException("An error occurred while renaming the configurations");
+            }
+        }
+        #endregion
+    }
+}

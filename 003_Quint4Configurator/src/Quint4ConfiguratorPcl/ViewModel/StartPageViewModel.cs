@@ -1,0 +1,329 @@
+using System.Windows.Input;
+using Quint4Configurator.Services;
+using Quint4Configurator.Model;
+using Quint4Configurator.Properties;
+using Quint4Configurator.Tools;
+
+namespace Quint4ConfiguratorPcl.ViewModel
+{
+    public class StartPageViewModel : ViewModelBase
+    {
+        #region Variable
+        private MainViewModelBase mainViewModel;
+        private bool readButtonEnabled;
+        private bool newConfigButtonEnabled;
+        private bool openConfigButtonEnabled;
+        private TrafficLight trafficLightsStart;
+        private string trafficLightImageStart;
+        private string message;
+        private bool visible;
+        ConfigurationManager configurationManager = new ConfigurationManager(new FileHelper(null));
+        #endregion Variable
+
+        #region ConstructorAndDestructor
+        /// <summary>
+        /// Initializes a new StartPageViewModel instance.
+        /// </summary>
+        public StartPageViewModel()
+        {
+            LeaveCommand = new RelayCommand(() => this.Leave());
+            ReadCommand = new RelayCommand(() => this.Read());
+            ConfigNewCommand = new RelayCommand(() => this.ConfigNew());
+            ConfigOpenCommand = new RelayCommand(() => this.ConfigOpen());
+            this.ReadButtonEnabled = true;
+            this.NewConfigButtonEnabled = true;
+            this.OpenConfigButtonEnabled = true;
+            this.InitControls();
+            this.TrafficLightsStart = TrafficLight.Grey;
+        }
+
+        public StartPageViewModel(MainViewModelBase mainViewModel)
+        {
+            this.mainViewModel = mainViewModel;
+            LeaveCommand = new RelayCommand(() => this.Leave());
+            ReadCommand = new RelayCommand(() => this.Read());
+            ConfigNewCommand = new RelayCommand(() => this.ConfigNew());
+            ConfigOpenCommand = new RelayCommand(() => this.ConfigOpen());
+            this.ReadButtonEnabled = true;
+            this.NewConfigButtonEnabled = true;
+            this.OpenConfigButtonEnabled = true;
+            this.InitControls();
+            this.TrafficLightsStart = TrafficLight.Grey;
+        }
+
+        #endregion ConstructorAndDestructor
+
+        #region ViewModelCommands
+        public ICommand LeaveCommand
+        {
+            get;
+            private set;
+        }
+
+        public ICommand ReadCommand
+        {
+            get;
+            private set;
+        }
+
+        public ICommand ConfigNewCommand
+        {
+            get;
+            private set;
+        }
+
+        public ICommand ConfigOpenCommand
+        {
+            get;
+            private set;
+        }
+
+        public bool ReadButtonEnabled
+        {
+            get
+            {
+                return this.readButtonEnabled;
+            }
+
+            set
+            {
+                SetProperty(
+                    ref this.readButtonEnabled,
+                    value,
+                    "ReadButtonEnabled");
+                RaisePropertyChanged("ReadButtonEnabled");
+            }
+        }
+
+        public bool NewConfigButtonEnabled
+        {
+            get
+            {
+                return this.newConfigButtonEnabled;
+            }
+
+            set
+            {
+                SetProperty(
+                    ref this.newConfigButtonEnabled,
+                    value,
+                    "NewConfigButtonEnabled");
+                RaisePropertyChanged("NewConfigButtonEnabled");
+            }
+        }
+
+        public bool OpenConfigButtonEnabled
+        {
+            get
+            {
+                return this.openConfigButtonEnabled;
+            }
+
+            set
+            {
+                SetProperty(
+                    ref this.openConfigButtonEnabled,
+                    value,
+                    "OpenConfigButtonEnabled");
+                RaisePropertyChanged("OpenConfigButtonEnabled");
+            }
+        }
+
+        /// <summary>
+        /// Initiliasierung aller Controls
+        /// </summary>
+        private void InitControls()
+        {
+        }
+
+        #endregion ViewModelCommands
+
+        #region Commands
+        public TrafficLight TrafficLightsStart
+        {
+            get
+            {
+                return this.trafficLightsStart;
+            }
+
+            set
+            {
+                switch (value)
+                {
+                    case TrafficLight.Grey:
+                        this.TrafficLightImageStart = "/Quint4Configurator;component/Pictures/nfc_grey.png";
+                        break;
+                    case TrafficLight.Green:
+                        this.TrafficLightImageStart = "/Quint4Configurator;component/Pictures/nfc_green.png";
+                        break;
+                    case TrafficLight.Yellow:
+                        this.TrafficLightImageStart = "/Quint4Configurator;component/Pictures/nfc_yellow.png";
+                        break;
+                    case TrafficLight.Red:
+                        this.TrafficLightImageStart = "/Quint4Configurator;component/Pictures/nfc_red.png";
+                        break;
+                    default:
+                        break;
+                }
+
+                this.RaisePropertyChanged("TrafficLightImage");
+                SetProperty(
+                    ref this.trafficLightsStart,
+                    value,
+                    "TrafficLightsStart");
+            }
+        }
+
+        public string TrafficLightImageStart
+        {
+            get
+            {
+                return this.trafficLightImageStart;
+            }
+
+            set
+            {
+                SetProperty(
+                    ref this.trafficLightImageStart,
+                    value,
+                    "TrafficLightImageStart");
+                this.RaisePropertyChanged("TrafficLightImageStart");
+            }
+        }
+
+        public string Message
+        {
+            get
+            {
+                return this.message;
+            }
+
+            set
+            {
+                SetProperty(
+                    ref this.message,
+                    value,
+                    "Message");
+            }
+        }
+
+        public bool Visible
+        {
+            get
+            {
+                return this.visible;
+            }
+
+            set
+            {
+                if (value == true)
+                {
+                    this.mainViewModel.IsTabStop = false;
+                    this.mainViewModel.Whited = true;
+                    this.mainViewModel.Greyed = true;
+                    this.mainViewModel.Enabled = true;
+                }
+                else
+                {
+                    this.mainViewModel.Greyed = false;
+                }
+
+                SetProperty(
+                    ref this.visible,
+                    value,
+                    "Visible");
+            }
+        }
+
+        private void Read()
+        {
+            try
+            {
+                Message = PCLRes.TXT_SearchNFC;
+                TrafficLightsStart = TrafficLight.Yellow;
+                this.RaisePropertyChanged("Message");
+                this.RaisePropertyChanged("TrafficLightsStart");
+
+                this.mainViewModel.Read();
+
+                if (!this.mainViewModel.ErrorExist)
+                {
+                    string selectedDevice = this.mainViewModel.DeviceData.PartNumber;
+                    if (string.IsNullOrEmpty(selectedDevice))
+                    {
+                        throw new NfcException(NfcError.ChecksumError);
+                    }
+
+                    this.configurationManager.LoadDeviceConfiguration(selectedDevice, this.mainViewModel.Configurator);
+                    this.mainViewModel.CopyFromModelToViewModel();
+
+                    this.mainViewModel.IsProjectLoaded = true;
+                    this.mainViewModel.Disabled = false;
+                    this.mainViewModel.EnableWrite = true;
+                }
+                else
+                {
+                    TrafficLightsStart = TrafficLight.Red;
+                }
+            }
+            catch (NfcException error)
+            {
+                string message = string.Empty;
+                if (error.Status == NfcError.NfcNotSupported)
+                {
+                    message = PCLRes.TX_ReaderNotConnected;
+                    this.Message = message;
+                }
+                else if (error.Status == NfcError.NoQuint4Device)
+                {
+                    message = PCLRes.TX_NoQuint4Device;
+                    this.Message = message;
+                }
+                else
+                {
+                    this.Message = error.Message;
+                }
+
+                TrafficLightsStart = TrafficLight.Red;
+            }
+
+            this.mainViewModel.VisibleRead = true;
+            this.mainViewModel.VisibleWrite = true;
+            this.Leave();
+        }
+
+        private void ConfigNew()
+        {
+            this.Visible = false;
+            this.mainViewModel.SelectDevice.Visible = true;
+        }
+
+        private void ConfigOpen()
+        {
+            //Read-/Writebutton visible
+            this.mainViewModel.VisibleRead = true;
+            this.mainViewModel.VisibleWrite = true;
+            this.Leave();
+        }
+
+        private void Leave()
+        {
+            if (!this.mainViewModel.ErrorExist)
+            {
+                //Zurück Auswahl
+                this.Visible = false;
+                //zurück in den Normalzustand
+                this.mainViewModel.Greyed = false;
+            }
+        }
+
+        private void DataChanged()
+        {
+            this.RaisePropertyChanged("Summary");
+            this.RaisePropertyChanged("SummaryLine");
+        }
+        #endregion Commands
+
+    }//End of class StartPageViewModel
+
+}
