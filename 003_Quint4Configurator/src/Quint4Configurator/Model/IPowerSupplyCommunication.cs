@@ -27,6 +27,10 @@ namespace Quint4Configurator.Model
 
         event System.EventHandler TrafficLightChanged;
 
+        bool IsProjectLoaded { get; }
+
+        event System.EventHandler IsProjectLoadedChanged;
+
         /// <summary>
         /// The parameter table indexed by Parameters values; it is settable, so the whole array can
         /// be replaced.

@@ -4603,6 +4603,8 @@ namespace Quint4Configurator.Model
                     // settings.
                     this.nfcDataTranscoder.EncodeDataValues(this.Data);
                     this.Buffer = SerializeToByteStream(this.Data);
+                    // Encoding leaves each byte in all rows at its address; decoding gives them their own bits back.
+                    this.nfcDataTranscoder.DecodeDataValues(this.Buffer, this.Data);
 
                     // ReadAll also enforces both checksum checks on the tag contents. If either
                     // fails it throws before any merging, leaving Data and the password flag
@@ -4639,10 +4641,12 @@ namespace Quint4Configurator.Model
                 else
                 {
                     // Write branch. Data is encoded and serialized afresh for this tag, so edits
-                    // made after the last read are written. WriteAll throws if serialization
-                    // returned null.
+                    // made after the last read are written. A null image from serialization
+                    // throws.
                     this.nfcDataTranscoder.EncodeDataValues(this.Data);
                     this.Buffer = SerializeToByteStream(this.Data);
+                    // Encoding leaves each byte in all rows at its address; decoding gives them their own bits back.
+                    this.nfcDataTranscoder.DecodeDataValues(this.Buffer, this.Data);
                     this.WriteAll(this.Buffer);
                 }
                 // Disconnect and the NfcTagDetected event are reached only if the branch
@@ -4697,6 +4701,8 @@ namespace Quint4Configurator.Model
                 // it is at the moment of the call.
                 this.nfcDataTranscoder.EncodeDataValues(this.Data);
                 this.Buffer = SerializeToByteStream(this.Data);
+                // Encoding leaves each byte in all rows at its address; decoding gives them their own bits back.
+                this.nfcDataTranscoder.DecodeDataValues(this.Buffer, this.Data);
 
                 this.WriteAll(this.Buffer);
 

@@ -64,11 +64,12 @@ namespace Quint4Configurator.Model
             communication.ProgressChanged += communication_ProgressChanged;
             communication.StatusChanged += communication_StatusChanged;
             communication.TrafficLightChanged += communication_TrafficLightChanged;                        
+            communication.IsProjectLoadedChanged += communication_IsProjectLoadedChanged;
         }
 
         void communication_IsProjectLoadedChanged (object sender, EventArgs e)
         {
-
+            IsProjectLoaded = communication.IsProjectLoaded;
         }
 
         void communication_StatusChanged (object sender, EventArgs e)

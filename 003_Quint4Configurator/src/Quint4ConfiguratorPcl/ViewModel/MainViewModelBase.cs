@@ -1196,7 +1196,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             if ((valIn2 < valMin2) || (valIn2 > valMax2))
             {
-                Message = String.Format(PCLRes.TXS_ValueBetween, valMin, valMax);
+                Message = String.Format(PCLRes.TXS_ValueBetween, valIn, valMin, valMax);
                 valOut = valIn;
                 return false;
             }
@@ -1242,7 +1242,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             if ((valIn2 < valMin2) || (valIn2 > valMax2))
             {
-                Message = String.Format(PCLRes.TXS_ValueBetween, valMin, valMax);
+                Message = String.Format(PCLRes.TXS_ValueBetween, valIn, valMin, valMax);
                 valOut = valIn;
                 return false;
             }
@@ -1285,7 +1285,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 if ((valIn2 < valMin2) || (valIn2 > valMax2))
                 {
-                    Message = String.Format(PCLRes.TXS_ValueBetween, valMin, valMax);
+                    Message = String.Format(PCLRes.TXS_ValueBetween, valIn, valMin, valMax);
                     return false;
                 }
 
@@ -1696,7 +1696,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
             Int32 ichar = 0;
 
             // Read Device Mark
-            for (int i = (int)Parameters.DescBegCode; i <= (int)Parameters.DescEndCode; i++)
+            for (int i = (int)Parameters.Cu_DeviceMark_01; i <= (int)Parameters.Cu_DeviceMark_63; i++)
             {
 
                 ichar = (int)Configurator.GetIntValue((Parameters)i);
@@ -1716,8 +1716,8 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             char[] charArr = Mark.ToCharArray();
 
-            int StartDeviceMark = ((int)Parameters.DescBegCode);
-            int EndDeviceMark = ((int)Parameters.DescEndCode);
+            int StartDeviceMark = ((int)Parameters.Cu_DeviceMark_01);
+            int EndDeviceMark = ((int)Parameters.Cu_DeviceMark_63);
             int LastChar = StartDeviceMark + (numChars - 1);
 
             // Leere Bytes mit 0xFF Belegen  
