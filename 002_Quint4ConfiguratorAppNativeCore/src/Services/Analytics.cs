@@ -32,14 +32,14 @@ namespace Quint4ConfiguratorAppNativeCore.Services
         private static readonly Dictionary<SignalisationViewModel.OutSelValue, string> OutSelValueNames = new Dictionary<SignalisationViewModel.OutSelValue, string>
         {
             { SignalisationViewModel.OutSelValue.None, "None" },
-            { SignalisationViewModel.OutSelValue.OutputVoltage, "Output voltage" },
-            { SignalisationViewModel.OutSelValue.OutputCurrent, "Output current" },
-            { SignalisationViewModel.OutSelValue.OutputPower, "Output power" },
-            { SignalisationViewModel.OutSelValue.OperatingHours, "Operating hours" },
-            { SignalisationViewModel.OutSelValue.InputVoltageOk, "Input voltage OK" },
-            { SignalisationViewModel.OutSelValue.TemperatureOk, "Temperature OK" },
-            { SignalisationViewModel.OutSelValue.OverVoltageProtection, "Overvoltage protection" },
-            { SignalisationViewModel.OutSelValue.PhaseMonitoring, "Phase monitoring" }
+            { SignalisationViewModel.OutSelValue.Uout, "Output voltage" },
+            { SignalisationViewModel.OutSelValue.Iout, "Output current" },
+            { SignalisationViewModel.OutSelValue.PoutP, "Output power" },
+            { SignalisationViewModel.OutSelValue.Time, "Operating hours" },
+            { SignalisationViewModel.OutSelValue.Uin, "Input voltage OK" },
+            { SignalisationViewModel.OutSelValue.Temp, "Temperature OK" },
+            { SignalisationViewModel.OutSelValue.UoutOVP, "Overvoltage protection" },
+            { SignalisationViewModel.OutSelValue.AC3, "Phase monitoring" }
         };
 
         private static readonly Dictionary<EventProperty, string> TrackablePropertyNames = new Dictionary<EventProperty, string>

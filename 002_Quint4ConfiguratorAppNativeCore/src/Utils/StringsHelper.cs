@@ -2,11 +2,11 @@ using System;
 
 namespace Quint4ConfiguratorAppNativeCore.Utils
 {
-    public class StringsHelper
+    public static class StringsHelper
     {
         private static char[] invalidChars = { '/' };
 
-        public static bool IsValidFileName(string input)
+        public static bool IsValidFileName(this string input)
         {
             var result = true;
             if (!string.IsNullOrWhiteSpace(input))
@@ -27,7 +27,7 @@ namespace Quint4ConfiguratorAppNativeCore.Utils
             return result;
         }
 
-        public static string ReplaceInvalidCharacters(string input)
+        public static string ReplaceInvalidCharacters(this string input)
         {
             var result = input;
             var replaceChar = '_';

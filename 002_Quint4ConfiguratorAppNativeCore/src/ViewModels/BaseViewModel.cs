@@ -27,7 +27,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             {
 
                 if (navigationService == null)
-                    Logger.Write("NavigationService is not initialized. Returning null.", Logger.LogLevel.Info);
+                    Logger.Write("NavigationService is not initialized. Returning null.", Logger.LogLevel.Debug);
                 return navigationService;
             }
             private set { navigationService = value; }

@@ -228,7 +228,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             appViewModel.IsProjectLoaded = true;
             appViewModel.PasswordProtectionCleared = false;
             appViewModel.PasswordProtectionSet = false;
-            appViewModel.TrafficLights = TrafficLight.None;
+            appViewModel.TrafficLights = TrafficLight.Grey;
         }
 
         //this is the first initialization of the ConfigurationViewModel
@@ -238,18 +238,18 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
         {
             switch (configurationType)
             {
-                case ConfigurationType.NewConfiguration:
+                case ConfigurationType.DEVICE_CONFIGURATION:
                     InitNewConfiguration();
                     LoadConfigurationParameters(configurationId, string.Empty, true, false);
                     break;
 
-                case ConfigurationType.OpenConfiguration:
-                case ConfigurationType.ReadFromNfc:
+                case ConfigurationType.USER_CONFIGURATION:
+                case ConfigurationType.IMPORTED_CONFIGURATION:
                     InitNewConfiguration();
                     LoadConfigurationParameters(string.Empty, configurationId, false, false);
                     break;
 
-                case ConfigurationType.ReadFromDevice:
+                case ConfigurationType.READ_NFC_CONFIGURATION:
                     LoadConfigurationParameters(appViewModel.DeviceData.PartNumber, string.Empty, true, true);
                     break;
             }
@@ -275,7 +275,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
 
             pendingConfigurationLoad = true;
 
-            configurationType = ConfigurationType.ReadFromNfc;
+            configurationType = ConfigurationType.IMPORTED_CONFIGURATION;
 
             LoadParameters(configurationFilename);
             LoadConfiguration();
@@ -290,20 +290,20 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
 
                 switch (configurationType)
                 {
-                    case ConfigurationType.NewConfiguration:
+                    case ConfigurationType.DEVICE_CONFIGURATION:
                         LoadDeviceConfiguration();
                         break;
 
-                    case ConfigurationType.OpenConfiguration:
+                    case ConfigurationType.USER_CONFIGURATION:
                         LoadExistingConfiguration();
                         break;
 
-                    case ConfigurationType.ReadFromNfc:
+                    case ConfigurationType.IMPORTED_CONFIGURATION:
                         LoadExistingConfiguration();
                         DeleteConfigurationFile(fileName);
                         break;
 
-                    case ConfigurationType.ReadFromDevice:
+                    case ConfigurationType.READ_NFC_CONFIGURATION:
                         CheckInvalidOr();
                         appViewModel.UpdateCurrentDataHash();
                         break;
@@ -380,7 +380,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             /*We need to set the user configuration value before copying the configuration to the 
             * device as user configuration, in case the user wants to save before writing.
             This will be overridden anyway after copying, when the reading of the device is repeated.*/
-            appViewModel.Configurator.SetBoolValue(Parameters.UserConfiguration, true);
+            appViewModel.Configurator.SetBoolValue(Parameters.WriteNfcData, true);
 
 
             configurationManager.SaveConfiguration(FileName, appViewModel.Configurator);
@@ -485,7 +485,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
                     }
                     catch (Exception ex)
                     {
-                        Logger.Write("Unexpected exception getting datasheet. " + ex.ToString(), Logger.LogLevel.CriticalError);
+                        Logger.Write("Unexpected exception getting datasheet. " + ex.ToString(), Logger.LogLevel.Error);
                         eventArgsResult.ResponseType = UrlEventArgs.ResultType.GenericError;
                     }
 
@@ -551,7 +551,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             }
             catch (PowerSupplyConfigurationException)
             {
-                Logger.Write("Deleting file " + fileName + " has failed!", Logger.LogLevel.CriticalError);
+                Logger.Write("Deleting file " + fileName + " has failed!", Logger.LogLevel.Error);
             }
         }
 

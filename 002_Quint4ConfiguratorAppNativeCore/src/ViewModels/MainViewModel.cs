@@ -28,7 +28,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
 
         public void ShowImportedConfiguration(string configurationFileName)
         {
-            ConfigurationInput config = new ConfigurationInput(ConfigurationType.FromXML, configurationFileName);
+            ConfigurationInput config = new ConfigurationInput(ConfigurationType.IMPORTED_CONFIGURATION, configurationFileName);
             NavigationService.Navigate<ConfigurationViewModel, ConfigurationInput>(config);
         }
 

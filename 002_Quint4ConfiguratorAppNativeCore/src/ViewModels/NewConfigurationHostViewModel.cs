@@ -30,7 +30,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
 
         private async Task LoadNewConfiguration(string partNumber)
         {
-            ConfigurationInput config = new ConfigurationInput(ConfigurationType.FromPartNumber, partNumber);            
+            ConfigurationInput config = new ConfigurationInput(ConfigurationType.DEVICE_CONFIGURATION, partNumber);            
             await NavigationService.Navigate<ConfigurationViewModel, ConfigurationInput>(config);
         }
     }

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
-using Quint4Configurator.QProgramFile;
 using Quint4Configurator.Services;
 using Quint4ConfiguratorAppNative.Droid.Services;
-using Quint4ConfiguratorPCL.Services;
 
 namespace Quint4ConfiguratorAppNativeCore.ViewModels
 {

@@ -10,7 +10,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
     public class OpenConfigurationViewModel : BaseViewModel
     {
         IConfigurationManager configurationManager;
-        List<ExistingConfiguration> _existingConfigurations;
+        List<UserConfiguration> _existingConfigurations;
         public bool _hasConfigurations;
 
         public OpenConfigurationViewModel(IConfigurationManager configurationManager, IMvxNavigationService navigationService) : base(navigationService)
@@ -19,7 +19,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             ReloadList();
         }
 
-        public List<ExistingConfiguration> ExistingConfigurations
+        public List<UserConfiguration> ExistingConfigurations
         {
             get => _existingConfigurations;
             set
@@ -33,8 +33,8 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
         {
             get
             {
-                return new MvxCommand<ExistingConfiguration>(existingConfiguration => NavigationService.Navigate<ConfigurationViewModel, ConfigurationInput>(
-                    new ConfigurationInput(ConfigurationType.FromFile, existingConfiguration.Name)));
+                return new MvxCommand<UserConfiguration>(existingConfiguration => NavigationService.Navigate<ConfigurationViewModel, ConfigurationInput>(
+                    new ConfigurationInput(ConfigurationType.USER_CONFIGURATION, existingConfiguration.Name)));
             }
         }
 
@@ -51,10 +51,10 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
         public void ReloadList()
         {
             IList<string> configurationNames = configurationManager.GetAllConfigurations();
-            ExistingConfigurations = new List<ExistingConfiguration>();
+            ExistingConfigurations = new List<UserConfiguration>();
             foreach(string configurationName in configurationNames)
             {
-                ExistingConfiguration existingConfiguration = new ExistingConfiguration(configurationName);
+                UserConfiguration existingConfiguration = new UserConfiguration(configurationName);
                 ExistingConfigurations.Add(existingConfiguration);
             }
             HasConfigurations = ExistingConfigurations.Count > 0;

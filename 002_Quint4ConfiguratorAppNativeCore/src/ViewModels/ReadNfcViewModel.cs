@@ -38,7 +38,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
         {
             get
             {
-                return TrafficLight.RED.Equals(appViewModel.TrafficLights);
+                return TrafficLight.Red.Equals(appViewModel.TrafficLights);
             }
         }
 
@@ -46,7 +46,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
         {
             get
             {
-                if (TrafficLight.RED.Equals(appViewModel.TrafficLights))
+                if (TrafficLight.Red.Equals(appViewModel.TrafficLights))
                 {
                     return Red;
                 }
@@ -76,7 +76,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             {
                 if (nfcCommunication.HasNfcCapabilities())
                 {
-                    return TrafficLight.RED.Equals(appViewModel.TrafficLights);
+                    return TrafficLight.Red.Equals(appViewModel.TrafficLights);
                 }
                 else
                 {
@@ -116,7 +116,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             this.appViewModel = appViewModel;
             this.vibratorHelper = vibratorHelper;
             this.nfcCommunication = nfcCommunication;
-            currentTrafficLights = TrafficLight.NONE;
+            currentTrafficLights = TrafficLight.Grey;
             IsNfcSupported = nfcCommunication.HasNfcCapabilities();
         }
 
@@ -171,7 +171,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
                         ReadingInProgress = false;
                         vibratorHelper.SucessVibration();
                         TrackReadEvent();
-                        NavigationService.Navigate<ConfigurationViewModel, ConfigurationInput>(new ConfigurationInput(ConfigurationType.Nfc, ""));
+                        NavigationService.Navigate<ConfigurationViewModel, ConfigurationInput>(new ConfigurationInput(ConfigurationType.READ_NFC_CONFIGURATION, ""));
                     }
                     else if (ErrorsDetected)
                     {
@@ -184,7 +184,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
 
         private bool IsSuccessfulRead()
         {
-            return TrafficLight.GREEN.Equals(appViewModel.TrafficLights);
+            return TrafficLight.Green.Equals(appViewModel.TrafficLights);
         }
 
         private void UpdateNfcMessageColor()
@@ -206,10 +206,10 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             }
             catch (NfcException ne)
             {
-                appViewModel.TrafficLights = TrafficLight.RED;
+                appViewModel.TrafficLights = TrafficLight.Red;
                 this.StatusMessage = ne.Message;
-                Logger.Write("It's not possible to read NFC: " + ne.Message, Logger.LogLevel.ERROR);
-                if (NfcError.ENABLE_ADAPTER.Equals(ne.Status))
+                Logger.Write("It's not possible to read NFC: " + ne.Message, Logger.LogLevel.Error);
+                if (NfcError.NfcDisabled.Equals(ne.Status))
                 {
                     throw ne;
                 }
@@ -225,7 +225,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             }
             catch (NfcException ne)
             {
-                Logger.Write("Impossible to enable the NFC listener: " + ne.Message, Logger.LogLevel.ERROR);
+                Logger.Write("Impossible to enable the NFC listener: " + ne.Message, Logger.LogLevel.Error);
             }
         }
 
@@ -238,7 +238,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             }
             catch (NfcException ne)
             {
-                Logger.Write("Impossible to disable the NFC listener: " + ne.Message, Logger.LogLevel.ERROR);
+                Logger.Write("Impossible to disable the NFC listener: " + ne.Message, Logger.LogLevel.Error);
             }
         }
 
@@ -251,7 +251,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             }
             catch (System.IO.IOException ioe)
             {
-                Logger.Write("Exception while disconnecting from nfc: " + ioe.Message, Logger.LogLevel.WARN);
+                Logger.Write("Exception while disconnecting from nfc: " + ioe.Message, Logger.LogLevel.Warning);
             }
         }
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using Quint4ConfiguratorAppNativeCore.ViewModels.SignalizationDigitalModel;
-using Quint4ConfiguratorPcl.ViewModel.SignalisationViewModel;
+using static Quint4ConfiguratorPcl.ViewModel.SignalisationViewModel;
 
 namespace Quint4ConfiguratorAppNativeCore.ViewModels
 {
@@ -196,13 +196,13 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
         {
             get
             {
-                return signalingDigitalModel.SelectedOutConnection == OutConnectValue.OR;
+                return signalingDigitalModel.SelectedOutConnection == OutConnectValue.NONE;
             }
             set
             {
                 if (value)
                 {
-                    signalingDigitalModel.SelectedOutConnection = OutConnectValue.OR;
+                    signalingDigitalModel.SelectedOutConnection = OutConnectValue.NONE;
                 }
                 else
                 {
@@ -468,7 +468,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
 
         public void Init()
         {
-            IsAddPossible = signalingDigitalModel.SelectedSecond == OutSelValue.Disabled;
+            IsAddPossible = signalingDigitalModel.SelectedSecond == OutSelValue.None;
             selectedFirst = FindConditionItemFirst(InternalSelectedFirst);
             selectedSecond = FindConditionItemSecond(InternalSelectedSecond);
         }
@@ -495,13 +495,13 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
 
         public void RemoveFirstParameters()
         {
-            SelectedFirst = FindConditionItemFirst(OutSelValue.Disabled);
+            SelectedFirst = FindConditionItemFirst(OutSelValue.None);
             RaisePropertyChanged(() => SelectedFirst);
         }
 
         public void RemoveSecondParameters()
         {
-            SelectedSecond = FindConditionItemSecond(OutSelValue.Disabled);
+            SelectedSecond = FindConditionItemSecond(OutSelValue.None);
             RaisePropertyChanged(() => SelectedSecond);
         }
 

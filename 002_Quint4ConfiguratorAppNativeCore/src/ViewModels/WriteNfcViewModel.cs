@@ -149,7 +149,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
                 {
                     if (IsSuccessfulOperation())
                     {
-                        if (AppViewModel.Configurator.GetBoolValue(Parameters.PasswordProtection))
+                        if (AppViewModel.Configurator.GetBoolValue(Parameters.Lock_Access))
                         {
                             Logger.Write(GetType().Name + $":[NFC]: Impossible writing - Password Protection enabled ");
                             
@@ -173,7 +173,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
                         {
                             AppViewModel.TrafficLights = TrafficLight.Red;
                             StatusMessage = ex.Message;
-                            Logger.Write("It's not possible to write NFC: " + ex.Message, Logger.LogLevel.LogError);
+                            Logger.Write("It's not possible to write NFC: " + ex.Message, Logger.LogLevel.Error);
                             if (NfcError.Timeout.Equals(ex.Status))
                             {
                                 throw ex;
@@ -235,7 +235,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             {
                 AppViewModel.TrafficLights = TrafficLight.Red;
                 StatusMessage = ex.Message;
-                Logger.Write("It's not possible to write NFC: " + ex.Message, Logger.LogLevel.LogError);
+                Logger.Write("It's not possible to write NFC: " + ex.Message, Logger.LogLevel.Error);
                 if (NfcError.Timeout.Equals(ex.Status))
                 {
                     throw ex;
@@ -252,7 +252,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             }
             catch (NfcException ex)
             {
-                Logger.Write(GetType().Name + ":Impossible to enable the NFC listener: " + ex.Message, Logger.LogLevel.LogError);
+                Logger.Write(GetType().Name + ":Impossible to enable the NFC listener: " + ex.Message, Logger.LogLevel.Error);
             }
         }
 
@@ -265,7 +265,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             }
             catch (NfcException ex)
             {
-                Logger.Write(GetType().Name + ":Impossible to disable the NFC listener: " + ex.Message, Logger.LogLevel.LogError);
+                Logger.Write(GetType().Name + ":Impossible to disable the NFC listener: " + ex.Message, Logger.LogLevel.Error);
             }
         }
 

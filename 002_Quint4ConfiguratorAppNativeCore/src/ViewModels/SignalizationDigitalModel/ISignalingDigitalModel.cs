@@ -1,4 +1,4 @@
-using Quint4ConfiguratorPcl.ViewModel.SignalisationViewModel;
+using static Quint4ConfiguratorPcl.ViewModel.SignalisationViewModel;
 using System.Collections.Generic;
 
 namespace Quint4ConfiguratorAppNativeCore.ViewModels.SignalizationDigitalModel

@@ -4806,7 +4806,10 @@ namespace Quint4ConfiguratorPcl.ViewModel
             Temp,
             Uin,
             UoutOVP,
-            AC3
+            AC3,
+            // The app's signalling page shows its info button for these; no selection list above holds them.
+            Make_an_entry,
+            Tooltip
         }
 
         public enum OutConnectValue

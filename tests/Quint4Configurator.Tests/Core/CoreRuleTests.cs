@@ -1,0 +1,99 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.AppCenter.Analytics;
+using MvvmCross;
+using Quint4Configurator.Model;
+using Quint4Configurator.Properties;
+using Quint4Configurator.Tests.Fakes;
+using Quint4ConfiguratorAppNativeCore.ViewModels;
+using Xunit;
+using static Quint4ConfiguratorPcl.ViewModel.SignalisationViewModel;
+
+namespace Quint4Configurator.Tests.Core
+{
+    [Collection("Mvx")]
+    public class CoreRuleTests
+    {
+        private readonly CorePhone phone = new CorePhone();
+
+        [Fact]
+        public async Task ImportedFileIsLoadedThenRemoved()
+        {
+            var configuration = await phone.NewConfiguration("2904600");
+            configuration.AppViewModel.DeviceData.DeviceMark = "PUMP7";
+            configuration.SaveConfiguration("Received");
+            await phone.NewConfiguration("2904601");
+
+            Mvx.IoCProvider.IoCConstruct<MainViewModel>().ShowImportedConfiguration("Received");
+            var imported = phone.Last<ConfigurationViewModel>();
+            imported.LoadConfiguration();
+
+            Assert.Equal("2904600", imported.AppViewModel.DeviceData.PartNumber);
+            Assert.Equal("PUMP7", imported.AppViewModel.DeviceData.DeviceMark);
+            Assert.Empty(phone.Storage.Files);
+        }
+
+        [Fact]
+        public async Task SaveAsDialogReplacesSlashesInTheProposedName()
+        {
+            var configuration = await phone.NewConfiguration("2904601");
+            configuration.AppViewModel.DeviceData.DeviceMark = "LINE/1";
+            SaveAsConfigurationViewModel shown = null;
+            phone.Answer<SaveAsConfigurationViewModel>(dialog =>
+            {
+                shown = dialog;
+                dialog.CancelCommand.Execute(null);
+            });
+
+            await configuration.SaveConfigurationAsync(true);
+
+            Assert.Equal("LINE_1", shown.FileName);
+            Assert.True(shown.AcceptEnabled);
+            shown.FileName = "LINE/2";
+            Assert.False(shown.AcceptEnabled);
+            Assert.Empty(phone.Storage.Files);
+        }
+
+        [Fact]
+        public async Task SignallingAddsAndRemovesTheSecondCondition()
+        {
+            var configuration = await phone.NewConfiguration("2904601");
+            configuration.SignalizationDetailCommand.Execute(null);
+            var out1 = phone.Last<SignalizationViewModel>().outputOneViewModel.SignalingViewModel;
+            var signalisation = configuration.AppViewModel.Signalisation;
+            out1.IsModelEditable = true;
+            Assert.True(out1.IsAddPossible);
+
+            out1.SelectedFirst = out1.ItemsConditionsFirst.Single(item => item.OutSelect == OutSelValue.Uout);
+            out1.ValueFirst = "50";
+            out1.SwapAdd();
+            out1.SelectedSecond = out1.ItemsConditionsSecond.Single(item => item.OutSelect == OutSelValue.Temp);
+            Assert.Equal(OutConnectValue.AND, signalisation.SelectedOut1Connection);
+            configuration.SaveConfiguration("Signals");
+            var tracked = Analytics.TrackedEvents.Last().Value;
+            Assert.Equal("Output voltage", tracked["Out1:Signaloption1"]);
+            Assert.Equal("Temperature OK", tracked["Out1:Signaloption2"]);
+
+            out1.SwapAdd();
+            Assert.True(out1.IsAddPossible);
+            Assert.Equal(OutSelValue.None, signalisation.SelectedOut1Second);
+            Assert.Equal(OutConnectValue.NONE, signalisation.SelectedOut1Connection);
+        }
+
+        [Fact]
+        public async Task WriteRefusesAPasswordProtectedDevice()
+        {
+            var configuration = await phone.NewConfiguration("2904601");
+            phone.Tag.Memory = FakeTag.Holding("2904601", device => device.SetIntValue(Parameters.Lock_Access, 1)).Memory;
+            var writing = configuration.WriteNfcVM;
+
+            writing.RegisterEventListeners();
+            writing.EnableNfc();
+            phone.Tag.Present();
+
+            Assert.True(writing.ErrorsDetected);
+            Assert.Equal(PCLRes.TXT_PasswordProtectedUseWindows, writing.StatusMessage);
+            Assert.Empty(phone.Tag.WrittenBlocks);
+        }
+    }
+}
