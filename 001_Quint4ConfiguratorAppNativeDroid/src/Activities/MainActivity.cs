@@ -41,6 +41,8 @@ namespace Quint4ConfiguratorAppNative.Droid.Activities
             base.OnCreate(bundle);
 
             InitializeAnalytics();
+            MvvmCross.Mvx.IoCProvider.RegisterSingleton<ITrackerService>(new HockeyAppTrackerService(this));
+            MvvmCross.Mvx.IoCProvider.Resolve<ITrackerService>().SetUpTracker();
 
             SetContentView(Resource.Layout.activity_main);
             DrawerLayout = FindViewById<DrawerLayout>(Resource.Id.drawer_layout);

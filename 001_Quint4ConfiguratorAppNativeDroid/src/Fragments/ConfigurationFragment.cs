@@ -328,7 +328,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
             // Anchored on the fragment's root view rather than the coordinator layout used by the
             // other snackbars.
             snackbar = AndroidSystemHelper.CreateSnackbar(View, Resource.String.ThereAreDevicesWithHighTripTimesWithThisConfiguration, Snackbar.LengthLong, Resource.String.Change, 
-                            new Action<View>((v) => ((BaseViewModel)ViewModel).GoToPrivacyPolicy()));
+                            new Action<View>((v) => ((ConfigurationViewModel)ViewModel).GoToPrivacyPolicy()));
             snackbar.Show();
         }
 
@@ -342,7 +342,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
 			// Keeps the returned cancellation source so menu use, opening the NFC panel or pausing
 			// can stop the redisplay. Clearing the pending flag keeps OnResume from showing the
 			// message a second time.
-			ctTotast = AndroidSystemHelper.ShowToast(Activity, Resource.String.dialog_invalid_signaling_or_message, redisplayCount: 10000);
+			ctTotast = AndroidSystemHelper.ShowToast(Activity, Resource.String.dialog_invalid_signaling_or_message, milliseconds: 10000);
 			ViewModel.PendingInvalidOrMessage = false;
 		}
 
@@ -367,13 +367,13 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
             // produces a dialog under the same datasheet title.
             switch (urlArgs.ResponseType)
             {
-                case UrlEventArgs.ResultType.ValidUrl:
+                case UrlEventArgs.ResultType.OK:
                     NetworkService.LaunchUrl(Activity, urlArgs.Url);
                     break;
-                case UrlEventArgs.ResultType.NotFound:
+                case UrlEventArgs.ResultType.UrlNotFound:
                     ShowMessageDialog(Resource.String.dialog_about_datasheet_title, Resource.String.dialog_datasheet_not_found);
                     break;
-                case UrlEventArgs.ResultType.NoValidConfiguration:
+                case UrlEventArgs.ResultType.GenericError:
                     ShowMessageDialog(Resource.String.dialog_about_datasheet_title, Resource.String.dialog_datasheet_no_valid_configuration);
                     break;
                 default:

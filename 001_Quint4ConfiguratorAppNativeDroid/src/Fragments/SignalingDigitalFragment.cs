@@ -101,7 +101,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
                     string numVal;
                     var cursorIndex = digitalFirstEditText.SelectionEnd;
 
-                    if (this.ViewModel.SelectedFirst.OutSelect == SignalisationViewModel.OutSelValue.StateBistabile)
+                    if (this.ViewModel.SelectedFirst.OutSelect == SignalisationViewModel.OutSelValue.Time)
                     {
                         numVal = args.Editable.ToString().EnforceCurrentCultureSeparator(true);
                     }
@@ -113,7 +113,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
                     this.digitalFirstViewValue = numVal;
                     this.ViewModel.ValueFirst = numVal;
 
-                    if (this.ViewModel.SelectedFirst.OutSelect == SignalisationViewModel.OutSelValue.StateBistabile &&
+                    if (this.ViewModel.SelectedFirst.OutSelect == SignalisationViewModel.OutSelValue.Time &&
                         args.Editable.ToString() != numVal)
                     {
                         digitalFirstEditText.Text = numVal;
@@ -148,7 +148,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
                     string numVal;
                     var cursorIndex = digitalSecondEditText.SelectionEnd;
 
-                    if (this.ViewModel.SelectedSecond.OutSelect == SignalisationViewModel.OutSelValue.StateBistabile)
+                    if (this.ViewModel.SelectedSecond.OutSelect == SignalisationViewModel.OutSelValue.Time)
                     {
                         numVal = args.Editable.ToString().EnforceCurrentCultureSeparator(true);
                     }
@@ -160,7 +160,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
                     this.digitalSecondViewValue = numVal;
                     this.ViewModel.ValueSecond = numVal;
 
-                    if (this.ViewModel.SelectedSecond.OutSelect == SignalisationViewModel.OutSelValue.StateBistabile &&
+                    if (this.ViewModel.SelectedSecond.OutSelect == SignalisationViewModel.OutSelValue.Time &&
                         args.Editable.ToString() != numVal)
                     {
                         digitalSecondEditText.Text = numVal;
@@ -189,7 +189,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
             var spinnerDigitalFirst = view.FindViewById<MvxSpinner>(Resource.Id.ComboBox_Digital_First);
             spinnerDigitalFirst.ItemSelected += (sender, args) =>
             {
-                if(this.ViewModel.ItemsConditionsFirst[args.Position].OutSelect == SignalisationViewModel.OutSelValue.StateBistabile)
+                if(this.ViewModel.ItemsConditionsFirst[args.Position].OutSelect == SignalisationViewModel.OutSelValue.Time)
                 {
                     digitalFirstEditText.InputType = InputTypes.NumberFlagDecimal | InputTypes.ClassNumber;
                 }
@@ -209,7 +209,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
             var spinnerDigitalSecond = view.FindViewById<MvxSpinner>(Resource.Id.ComboBox_Digital_Second);
             spinnerDigitalSecond.ItemSelected += (sender, args) =>
             {
-                if (this.ViewModel.ItemsConditionsSecond[args.Position].OutSelect == SignalisationViewModel.OutSelValue.StateBistabile)
+                if (this.ViewModel.ItemsConditionsSecond[args.Position].OutSelect == SignalisationViewModel.OutSelValue.Time)
                 {
                     digitalSecondEditText.InputType = InputTypes.NumberFlagDecimal | InputTypes.ClassNumber;
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -167,7 +168,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Services
 
                 if ((response == null) || (response.Length < 1) || (response[0] != 0x00))
                 {
-                    throw new NfcException(NfcError.UnkownError);
+                    throw new NfcException(NfcError.GeneralError);
                 }
 
                 var responseEntities = Array.CreateInstance(typeof(byte), response.Length - 1);
@@ -178,11 +179,11 @@ namespace Quint4ConfiguratorAppNative.Droid.Services
             }
             catch (Java.IO.IOException)
             {
-                throw new NfcException(NfcError.UnkownError);
+                throw new NfcException(NfcError.GeneralError);
             }
             catch (Java.Lang.Exception)
             {
-                throw new NfcException(NfcError.UnkownError);
+                throw new NfcException(NfcError.GeneralError);
             }
         }
 
@@ -199,11 +200,11 @@ namespace Quint4ConfiguratorAppNative.Droid.Services
             }
             catch (Java.IO.IOException)
             {
-                throw new NfcException(NfcError.UnkownError);
+                throw new NfcException(NfcError.GeneralError);
             }
             catch (Java.Lang.Exception)
             {
-                throw new NfcException(NfcError.UnkownError);
+                throw new NfcException(NfcError.GeneralError);
             }
         }
 
@@ -214,7 +215,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Services
                 byte[] response = nfcv.Transceive(new byte[] { CommunicationFlags, (byte)Commands.ReadMultipleBlocks, (byte)address, (byte)blocks });
                 if ((response == null) || (response.Length < 2) || (response[0] != 0x00))
                 {
-                    throw new NfcException(NfcError.UnkownError);
+                    throw new NfcException(NfcError.GeneralError);
                 }
 
                 var responseEntities = Array.CreateInstance(typeof(byte), response.Length - 1);
@@ -225,11 +226,34 @@ namespace Quint4ConfiguratorAppNative.Droid.Services
             }
             catch (Java.IO.IOException)
             {
-                throw new NfcException(NfcError.UnkownError);
+                throw new NfcException(NfcError.GeneralError);
             }
             catch (Java.Lang.Exception)
             {
-                throw new NfcException(NfcError.UnkownError);
+                throw new NfcException(NfcError.GeneralError);
+            }
+        }
+
+        public byte[] WriteBlocks(int address, int blocks, byte[] data)
+        {
+            try
+            {
+                byte[] command = new byte[] { CommunicationFlags, (byte)Commands.WriteMultipleBlocks, (byte)address, (byte)blocks };
+                byte[] response = nfcv.Transceive(command.Concat(data).ToArray());
+                if ((response == null) || (response.Length < 1) || (response[0] != 0x00))
+                {
+                    throw new NfcException(NfcError.GeneralError);
+                }
+
+                return response.Skip(1).ToArray();
+            }
+            catch (Java.IO.IOException)
+            {
+                throw new NfcException(NfcError.GeneralError);
+            }
+            catch (Java.Lang.Exception)
+            {
+                throw new NfcException(NfcError.GeneralError);
             }
         }
 
@@ -249,7 +273,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Services
             CheckNfcCapabilities();
             if (!IsNfcEnabled())
             {
-                throw new NfcException(NfcError.NfcNotEnabled);
+                throw new NfcException(NfcError.NfcDisabled);
             }
         }
 
@@ -257,7 +281,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Services
         {
             if (!HasNfcCapabilities())
             {
-                throw new NfcException(NfcError.NoNfcCapabilities);
+                throw new NfcException(NfcError.NfcNotSupported);
             }
         }
         #endregion

@@ -25,7 +25,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Utils
             }
         }
 
-        public static void HideKeyboard(Activity activity)
+        public static void HideKeyboard(this Activity activity)
         {
             var InputMethodManager = (InputMethodManager)activity.GetSystemService(Application.InputMethodService);
             if (InputMethodManager != null)

@@ -3,9 +3,9 @@ using System.Globalization;
 
 namespace Quint4ConfiguratorAppNative.Droid.Utils
 {
-    public class CultureHelper
+    public static class CultureHelper
     {
-        public static String EnforceCurrentCultureSeparator(String decimalString, bool checkThousands = false)
+        public static String EnforceCurrentCultureSeparator(this String decimalString, bool checkThousands = false)
         {
             string retString = decimalString;
             string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;

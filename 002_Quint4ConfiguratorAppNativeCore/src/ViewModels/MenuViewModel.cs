@@ -11,7 +11,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
 
         public MenuViewModel(IMvxNavigationService navigationService) :base(navigationService) 
         {
-            this.tracker = null;
+            MvvmCross.Mvx.IoCProvider.TryResolve(out this.tracker);
         }
 
         public async Task ShowViewModelAndroid(Type viewModel)
