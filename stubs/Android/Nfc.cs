@@ -95,6 +95,9 @@ namespace Android.Nfc
 
         internal bool InRange => Phone.Current.CurrentTag == this;
 
+        /// <summary>Set once the phone has handed the tag to the app (the activity has its new intent and is resumed again).</summary>
+        internal System.Threading.ManualResetEventSlim Handed { get; } = new System.Threading.ManualResetEventSlim();
+
         public byte[] GetId() => (byte[])Id.Clone();
 
         public string[] GetTechList() => new[] { "android.nfc.tech.NfcV" };
@@ -141,8 +144,17 @@ namespace Android.Nfc.Tech
 
         public static NfcV Get(Tag tag) => tag == null || !tag.GetTechList().Contains("android.nfc.tech.NfcV") ? null : new NfcV(tag);
 
+        /// <summary>
+        /// A connection from another thread waits until the phone has handed the tag to the app: a real tag's air
+        /// time is far longer than the activity's resume after its new intent, so the app's listeners are back first.
+        /// </summary>
         public void Connect()
         {
+            if (!Looper.MainLooper.IsCurrentThread)
+            {
+                Tag.Handed.Wait(Phone.Current.TimeLimit);
+            }
+
             if (!Tag.InRange)
             {
                 throw new TagLostException();

@@ -36,10 +36,10 @@ namespace Android.Host
     /// <summary>
     /// The stand-in phone. It runs the app on its own main thread (a looper with a SynchronizationContext), keeps the
     /// app's files under the data folder (files/, shared_prefs/, cache/), and takes one command at a time: each runs
-    /// on the main thread, then the phone waits until the app is idle (no due message on the main looper, no busy or
-    /// queued thread-pool work, for QuietTime) or TimeLimit has passed. Commands that cannot be done throw
-    /// PhoneException; an exception of the app's code stops the app (Crash, and Screen says so). Intents to other
-    /// apps are written to Output as they happen. One phone exists at a time (Current).
+    /// on the main thread, then the phone waits until the app is idle (no due message on the main looper, no queued
+    /// thread-pool work and none of the app's work running on other threads, for QuietTime) or TimeLimit has passed.
+    /// Commands that cannot be done throw PhoneException; an exception of the app's code stops the app (Crash, and
+    /// Screen says so). Intents to other apps are written to Output as they happen. One phone exists at a time (Current).
     /// </summary>
     public sealed class Phone : IDisposable
     {
@@ -48,6 +48,9 @@ namespace Android.Host
         private readonly Dictionary<string, ISharedPreferences> preferences = new Dictionary<string, ISharedPreferences>();
         private readonly Dictionary<string, Java.Lang.Object> services;
         private int documents;
+        private readonly AsyncLocal<bool> appWork;
+        private int appWorkers;
+        private int appWorkRuns;
 
         /// <param name="app">The app's assembly (with its generated Resource class).</param>
         /// <param name="appFolder">The folder with Properties/AndroidManifest.xml, Resources/ and Assets/.</param>
@@ -91,8 +94,10 @@ namespace Android.Host
             Looper = new Looper { Crashed = OnCrash };
             Looper.MainLooper = Looper;
             Android.App.Application.SynchronizationContext = Looper.SynchronizationContext;
+            appWork = new AsyncLocal<bool>(OnAppWork);
             thread = new Thread(() =>
             {
+                appWork.Value = true;
                 CultureInfo.CurrentCulture = Culture;
                 CultureInfo.CurrentUICulture = UiCulture;
                 Looper.Loop();
@@ -367,6 +372,7 @@ namespace Android.Host
             var found = new Intent(NfcAdapter.ActionTagDiscovered);
             found.PutExtra(NfcAdapter.ExtraTag, tag);
             NfcAdapter.DispatchIntent.Send(activity, 0, found);
+            tag.Handed.Set();
         }, false);
 
         /// <summary>Another app asks this one to view the file: ACTION_VIEW with a content URI, to the app's matching activity.</summary>
@@ -801,23 +807,37 @@ namespace Android.Host
             WaitIdle(deadline);
         }
 
+        /// <summary>Counts the app's work on other threads: the main thread's context flows into the tasks and threads it starts.</summary>
+        private void OnAppWork(AsyncLocalValueChangedArgs<bool> change)
+        {
+            if (change.ThreadContextChanged && Thread.CurrentThread != thread)
+            {
+                if (change.CurrentValue)
+                {
+                    Interlocked.Increment(ref appWorkRuns);
+                    Interlocked.Increment(ref appWorkers);
+                }
+                else if (change.PreviousValue)
+                {
+                    Interlocked.Decrement(ref appWorkers);
+                }
+            }
+        }
+
         private void WaitIdle(long deadline)
         {
             var quietSince = Looper.Now;
             var runs = Looper.Runs;
-            var completed = ThreadPool.CompletedWorkItemCount;
+            var appRuns = appWorkRuns;
             while (Looper.Now < deadline && Crash == null)
             {
                 Thread.Sleep(5);
-                ThreadPool.GetMaxThreads(out var max, out _);
-                ThreadPool.GetAvailableThreads(out var available, out _);
-                var busyWorkers = max - available - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
-                if (Looper.Busy || Looper.HasMessagesDueBy(deadline) || ThreadPool.PendingWorkItemCount > 0 || busyWorkers > 0
-                    || Looper.Runs != runs || ThreadPool.CompletedWorkItemCount != completed)
+                if (Looper.Busy || Looper.HasMessagesDueBy(deadline) || ThreadPool.PendingWorkItemCount > 0 || appWorkers > 0
+                    || Looper.Runs != runs || appWorkRuns != appRuns)
                 {
                     quietSince = Looper.Now;
                     runs = Looper.Runs;
-                    completed = ThreadPool.CompletedWorkItemCount;
+                    appRuns = appWorkRuns;
                 }
                 else if (Looper.Now - quietSince >= QuietTime.TotalMilliseconds)
                 {

@@ -40,6 +40,8 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
 
             this.AddInputListeners(view);
             this.AddHideKeyboardListeners(view);
+            this.digitalFirstViewValue = this.ViewModel.ValueFirst;
+            this.digitalSecondViewValue = this.ViewModel.ValueSecond;
 
             return view;
         }
@@ -249,7 +251,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
 
             isSame = (this.digitalFirstViewValue ?? string.Empty) ==
                      (this.ViewModel.ValueFirst ?? string.Empty);
-            isSame &= this.ViewModel.ItemsConditionsFirst[this.conditionFirstViewValue] == this.ViewModel.SelectedFirst;
+            isSame &= this.ViewModel.SelectedFirst == null || this.ViewModel.ItemsConditionsFirst[this.conditionFirstViewValue] == this.ViewModel.SelectedFirst;
 
             if (!this.ViewModel.IsAddPossible)
             {

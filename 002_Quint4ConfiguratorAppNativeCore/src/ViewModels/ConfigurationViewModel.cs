@@ -258,7 +258,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
         private void LoadConfigurationParameters(string partNumber, string fileName, bool proposeFileName, bool isNfcConfiguration)
         {
             this.partNumber = partNumber;
-            this.fileName = fileName;
+            this.FileName = fileName;
             this.proposeFileName = proposeFileName;
             this.IsNfcConfiguration = isNfcConfiguration;
         }

@@ -15,7 +15,7 @@ namespace Quint4Configurator.Tests.Model
         {
             { "5", true, "" },
             { "15", false, "'15' has to be in the range 0 - 12" },
-            { "1-2", false, PCLRes.TXS_ValueNumeric },
+            { "1-2", false, "'1-2' has to be a number" },
             { "", false, PCLRes.TXS_ValueEmpty },
             { "1a", false, "The value must not contain 'a'" },
         };

@@ -64,7 +64,7 @@ namespace Quint4Configurator.Model
                     case NfcError.NoQuint4Device:
                         return PCLRes.TXT_NoQuint4Device;
                     case NfcError.ChecksumError:
-                        return PCLRes.TXT_PowerOnDevice;
+                        return PCLRes.TXT_ParametersChecksumError;
                     case NfcError.WrongDeviceType:
                         return PCLRes.TXT_WrongDeviceType;
                     case NfcError.PasswordProtected:

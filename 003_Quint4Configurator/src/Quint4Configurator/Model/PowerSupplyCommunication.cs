@@ -4923,8 +4923,7 @@ namespace Quint4Configurator.Model
                     this.IsProjectLoaded = false;
                     this.TrafficLight = TrafficLight.Red;
                     // The tag handler catches this and replaces the status just set with the
-                    // exception's message, so the checksum text is shown only until the catch
-                    // runs.
+                    // exception's message, which is the same checksum text.
                     throw new NfcException(NfcError.ChecksumError);
                 }
             }

@@ -675,7 +675,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 {
                     // Test if only 2 decimals are displayed
                     value = mainViewModel.CutDigits(value, 2);
-                    if (Convert.ToDouble(value) < 0)
+                    if (double.TryParse(value, out double number) && number < 0)
                         value = "0";
 
                     if (!mainViewModel.ValidateDoubleValue(out error, value, out value, min, max))

@@ -195,7 +195,7 @@ namespace Quint4ConfiguratorPcl.ViewModel {
                 }
 
                 value = mainViewModel.CutDigits(value, 1);
-                if (Convert.ToDouble(value) < 0) {
+                if (double.TryParse(value, out double number) && number < 0) {
                     value = 0.0.ToString();
                 }
 
@@ -236,7 +236,7 @@ namespace Quint4ConfiguratorPcl.ViewModel {
                 }
 
                 value = mainViewModel.CutDigits(value, 1);
-                if (Convert.ToDouble(value) < 0) {
+                if (double.TryParse(value, out double number) && number < 0) {
                     value = 0.0.ToString();
                 }
 

@@ -1185,7 +1185,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             if (!double.TryParse(valIn, out valIn2))
             {
-                Message = PCLRes.TXS_ValueNumeric;
+                Message = String.Format(PCLRes.TXS_ValueNumeric, valIn);
                 valOut = valIn;
                 return false;
             }
@@ -1231,7 +1231,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             if (!double.TryParse(valIn, out valIn2))
             {
-                Message = PCLRes.TXS_ValueNumeric;
+                Message = String.Format(PCLRes.TXS_ValueNumeric, valIn);
                 valOut = valIn;
                 return false;
             }
@@ -1275,7 +1275,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 if (!Int32.TryParse(valIn, out valIn2))
                 {
-                    Message = PCLRes.TXS_ValueNumeric;
+                    Message = String.Format(PCLRes.TXS_ValueNumeric, valIn);
                     return false;
                 }
 
@@ -3290,6 +3290,11 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 }
             }
 
+            if (and2 == false)
+            {
+                Signalisation.SelectedOut3First = SignalisationViewModel.OutSelValue.None;
+            }
+
             // invert
             if (Configurator.GetBoolValue(Parameters.Out0_Total))
                 Signalisation.SelectedOut1Invert = SignalisationViewModel.OutInvertValue.LOW;
@@ -4169,18 +4174,18 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
 
 
-            if (Signalisation.SelectedOut1Invert == SignalisationViewModel.OutInvertValue.LOW)
+            if (Signalisation.SelectedOut1Invert == SignalisationViewModel.OutInvertValue.HIGH)
                 Configurator.SetBoolValue(Parameters.Out0_Total, false);
             else
                 Configurator.SetBoolValue(Parameters.Out0_Total, true);
 
 
-            if (Signalisation.SelectedOut2Invert == SignalisationViewModel.OutInvertValue.LOW)
+            if (Signalisation.SelectedOut2Invert == SignalisationViewModel.OutInvertValue.HIGH)
                 Configurator.SetBoolValue(Parameters.Out1_Total, false);
             else
                 Configurator.SetBoolValue(Parameters.Out1_Total, true);
 
-            if (Signalisation.SelectedOut3Invert == SignalisationViewModel.OutInvertValue.LOW)
+            if (Signalisation.SelectedOut3Invert == SignalisationViewModel.OutInvertValue.HIGH)
                 Configurator.SetBoolValue(Parameters.Out2_Total, false);
             else
                 Configurator.SetBoolValue(Parameters.Out2_Total, true);
