@@ -405,6 +405,12 @@ namespace Android.Host
 
         public void Dispose()
         {
+            // Switching the phone off ends the app's activities first, so the app lets go of what it holds.
+            if (Crash == null)
+            {
+                Command(FinishTask, false);
+            }
+
             Looper.Quit();
             thread.Join(TimeLimit);
             Android.App.Application.Context = null;
