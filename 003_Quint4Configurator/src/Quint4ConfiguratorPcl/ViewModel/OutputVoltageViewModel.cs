@@ -107,7 +107,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             if (VoltageDropEnabled && CheckVoltageDropModified())
             {
-                parameters.Add(string.Format(Quint4Configurator.Properties.PCLRes.TXS_SummaryVoltageDrop + " = {0} {1}", OutputVoltageDrop, "mV"));
+                parameters.Add(string.Format(Quint4Configurator.Properties.PCLRes.TXS_SummaryVoltageDrop + " = {0} {1}", OutputVoltageDrop, "V"));
             }
 
             return StringUtils.ToUpperFirst(String.Join(", ", parameters));
