@@ -372,7 +372,8 @@ namespace Android.Host
             var found = new Intent(NfcAdapter.ActionTagDiscovered);
             found.PutExtra(NfcAdapter.ExtraTag, tag);
             NfcAdapter.DispatchIntent.Send(activity, 0, found);
-            tag.Handed.Set();
+            // Handed once the activity has had the intent and is resumed again: the launch is posted before this.
+            Looper.Post(tag.Handed.Set, 0);
         }, false);
 
         /// <summary>Another app asks this one to view the file: ACTION_VIEW with a content URI, to the app's matching activity.</summary>

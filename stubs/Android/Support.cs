@@ -767,17 +767,6 @@ namespace Android.Support.Design.Widget
         internal override bool Stacks => true;
     }
 
-    public class AppBarLayout : LinearLayout
-    {
-        public AppBarLayout(Context context) : base(context)
-        {
-        }
-
-        public AppBarLayout(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
     public class FloatingActionButton : ImageButton
     {
         public FloatingActionButton(Context context) : base(context)
@@ -785,17 +774,6 @@ namespace Android.Support.Design.Widget
         }
 
         public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    public class TextInputEditText : EditText
-    {
-        public TextInputEditText(Context context) : base(context)
-        {
-        }
-
-        public TextInputEditText(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
     }

@@ -214,17 +214,6 @@ namespace Android.Widget
         }
     }
 
-    public class ToggleButton : CompoundButton
-    {
-        public ToggleButton(Context context) : base(context)
-        {
-        }
-
-        public ToggleButton(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
     /// <summary>A tap only checks it; checking one unchecks the others of its RadioGroup.</summary>
     public class RadioButton : CompoundButton
     {
@@ -427,17 +416,6 @@ namespace Android.Widget
         }
 
         public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    public class Space : View
-    {
-        public Space(Context context) : base(context)
-        {
-        }
-
-        public Space(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
     }
