@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Android.App;
 using Android.Content;
@@ -18,6 +19,7 @@ using Android.Support.V4.View;
 using Android.Support.V4.Widget;
 using Android.Support.V7.App;
 using Android.Support.V7.Widget;
+using Android.Text.Method;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
@@ -599,6 +601,12 @@ namespace Android.Host
         private static void Click(View view, string id)
         {
             RequireEnabled(view, id);
+            if (view is TextView { MovementMethod: LinkMovementMethod } link && Regex.Match(link.Text, @"https?://\S+") is { Success: true } address)
+            {
+                link.Context.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(address.Value)));
+                return;
+            }
+
             for (var target = view; target != null; target = target.Parent as View)
             {
                 if (target.HasClickHandler)

@@ -753,7 +753,7 @@ namespace Android.Text.Method
     {
     }
 
-    /// <summary>Makes links in a text view clickable; the phone only records it.</summary>
+    /// <summary>Makes links in a text view clickable: a tap on a web address in its text opens it in the browser.</summary>
     public class LinkMovementMethod : Java.Lang.Object, IMovementMethod
     {
     }

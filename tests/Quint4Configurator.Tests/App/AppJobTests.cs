@@ -66,8 +66,11 @@ namespace Quint4Configurator.Tests.Droid
             {
                 var about = phone.Do("tap eula_accept_button", "menu about_menu_item");
                 Assert.Contains("textViewVersion \"Version 1.0\"", about);
-                Assert.Contains("textViewQUINT4ConfiguratorLink \"Product page: https://", about);
-                Assert.Contains("textViewQUINT4ConfiguratorNFCApp \"App page: https://", about);
+                Assert.Contains("textViewQUINT4ConfiguratorLink \"Product page: https://www.example.com/configurator\"", about);
+                // A tap on either address opens it in the browser.
+                phone.Do("tap textViewQUINT4ConfiguratorLink", "tap textViewQUINT4ConfiguratorNFCApp");
+                Assert.Contains("VIEW data=https://www.example.com/configurator -> phone.browser", phone.Output.ToString());
+                Assert.Contains("VIEW data=https://www.example.com/configurator-app -> phone.browser", phone.Output.ToString());
                 Assert.Contains("company_legal_text \"Power Supply Configurator", phone.Do("back", "menu company_menu_item"));
                 var privacy = phone.Do("back", "menu privacy_menu_item");
                 Assert.Contains("WebView webview \"Privacy policy", privacy);

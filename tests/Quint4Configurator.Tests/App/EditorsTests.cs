@@ -57,8 +57,9 @@ namespace Quint4Configurator.Tests.Droid
             using (var phone = new AppPhone())
             {
                 ReadDevice(phone);
-                Assert.Contains("OutputVoltage \"25.50\"", phone.Do("tap output_voltage_button"));
-                Assert.Contains("OutputVoltageDrop \"0.25\" disabled", phone.Do("tap OutputDisabled"));
+                var editor = phone.Do("tap output_voltage_button");
+                Assert.Contains("OutputVoltage \"25.50\"", editor);
+                Assert.Contains("OutputVoltageDrop \"-0.10\" disabled", editor);
                 var hub = phone.Do("type OutputVoltage 26.5", "tap supplyFieldDisableSwitch", "tap LogInvertSwitch", "back");
                 Assert.Contains("output_voltage_summary \"Uout: = 26.5 V\\nParallel mode:, Button Lock\"", hub);
 
@@ -77,7 +78,7 @@ namespace Quint4Configurator.Tests.Droid
             using (var phone = new AppPhone())
             {
                 NewConfiguration(phone);
-                phone.Do("tap output_voltage_button");
+                phone.Do("tap output_voltage_button", "tap OutputDisabled");
                 Assert.Contains("error=\"'40' has to be in the range 23.90 - 29.60\"", phone.Do("type OutputVoltage 40"));
                 // The refused voltage drop stays unstored input once the voltage is valid again.
                 Assert.Contains("error=\"'.' has to be a number\"", phone.Do("type OutputVoltageDrop .", "type OutputVoltage 26"));

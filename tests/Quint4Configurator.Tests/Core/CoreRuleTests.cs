@@ -34,6 +34,23 @@ namespace Quint4Configurator.Tests.Core
         }
 
         [Fact]
+        public async Task TheRemoteInputModeFollowsTheLoadedConfiguration()
+        {
+            var configuration = await phone.NewConfiguration("2904600");
+            configuration.AppViewModel.ControlInput.OnPSUGNDOff = false;
+            configuration.AppViewModel.ControlInput.OnPSUGNDOn = true;
+            configuration.SaveConfiguration("OnIfClosed");
+            await phone.NewConfiguration("2904600");
+
+            Mvx.IoCProvider.IoCConstruct<MainViewModel>().ShowImportedConfiguration("OnIfClosed");
+            var loaded = phone.Last<ConfigurationViewModel>();
+            loaded.LoadConfiguration();
+            loaded.SaveConfiguration("Again");
+
+            Assert.Equal(0, loaded.AppViewModel.Configurator.GetIntValue(Parameters.RemoteEdge));
+        }
+
+        [Fact]
         public async Task SaveAsDialogReplacesSlashesInTheProposedName()
         {
             var configuration = await phone.NewConfiguration("2904601");

@@ -1761,9 +1761,15 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 ControlInput.DelaySwitchActivated = true;
 
              if (Configurator.GetIntValue(Parameters.RemoteEdge) == 0)
+             {
+                 ControlInput.OnPSUGNDOff = false;
                  ControlInput.OnPSUGNDOn = true;
+             }
              else
+             {
+                 ControlInput.OnPSUGNDOn = false;
                  ControlInput.OnPSUGNDOff = true; // default nach Reset 
+             }
         }
 
         public double GetOutputVoltageNFC()
