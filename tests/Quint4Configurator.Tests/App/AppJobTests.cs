@@ -67,6 +67,7 @@ namespace Quint4Configurator.Tests.Droid
                 var about = phone.Do("tap eula_accept_button", "menu about_menu_item");
                 Assert.Contains("textViewVersion \"Version 1.0\"", about);
                 Assert.Contains("textViewQUINT4ConfiguratorLink \"Product page: https://www.example.com/configurator\"", about);
+                Assert.Contains("textViewQUINT4ConfiguratorNFCApp \"App page: https://www.example.com/configurator-app\"", about);
                 // A tap on either address opens it in the browser.
                 phone.Do("tap textViewQUINT4ConfiguratorLink", "tap textViewQUINT4ConfiguratorNFCApp");
                 Assert.Contains("VIEW data=https://www.example.com/configurator -> phone.browser", phone.Output.ToString());
