@@ -191,14 +191,13 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             {
                 appViewModel.ResetDataKMAT(appViewModel.KMAT_OrderNo, appViewModel.KMAT_Parameter);
                 appViewModel.CopyFromModelToViewModel();
+                appViewModel.IsFactorySet = true;
             }
             catch (Exception ex)
             {
                 appViewModel.IsFactorySet = false;
                 Logger.Write("An error has occurred while restoring to the KMAT configuration. Reason: " + ex.Message, Logger.LogLevel.Error);
             }
-
-            appViewModel.IsFactorySet = true;
         }
 
         public void RestoreToDefaultDeviceConfiguration()
@@ -209,6 +208,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             try
             {
                 configurationManager.LoadDeviceConfiguration(partNumber, appViewModel.Configurator);
+                appViewModel.IsFactorySet = true;
             }
             catch (Exception ex)
             {
@@ -216,7 +216,6 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
                 Logger.Write("An error has occurred while restoring to the default device configuration. Reason: " + ex.Message, Logger.LogLevel.Error);
             }
             InitNewConfiguration();
-            appViewModel.IsFactorySet = true;
         }
 
         private void InitNewConfiguration()

@@ -124,6 +124,28 @@ namespace Quint4Configurator.Tests.Core
         }
 
         [Fact]
+        public async Task RestoreReportsWhetherTheFactorySettingsCameBack()
+        {
+            foreach (var (outputVoltage, restored) in new[] { (2, true), (4, false) })
+            {
+                (await phone.Home()).ReadNfcCommand.Execute(null);
+                var reading = phone.Last<ReadNfcViewModel>();
+                reading.RegisterEvents();
+                reading.EnableNfc();
+                // 4 reads as the 48 V part 2904610, which the catalogue here lacks.
+                phone.Tag.Memory = FakeTag.Holding("2904600", device => device.SetIntValue(Parameters.OutputVoltage, outputVoltage)).Memory;
+                phone.Tag.Present();
+                reading.UnregisterEvents();
+                var configuration = phone.Last<ConfigurationViewModel>();
+                configuration.LoadConfiguration();
+
+                configuration.AppViewModel.IsFactorySet = false;
+                configuration.RestoreToDefaultDeviceConfiguration();
+                Assert.Equal(restored, configuration.AppViewModel.IsFactorySet);
+            }
+        }
+
+        [Fact]
         public async Task WritingPutsTheConfigurationOnTheDevice()
         {
             var configuration = await phone.NewConfiguration("2904601");
