@@ -27,14 +27,14 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
 
         public override void ViewDestroy(bool viewFinishing = true)
         {
-            if (CloseCompletionSource != null 
+            if (viewFinishing && CloseCompletionSource != null 
                         && !CloseCompletionSource.Task.IsCompleted 
                         && !CloseCompletionSource.Task.IsFaulted)
             {
                 CloseCompletionSource?.TrySetCanceled();
             }
 
-            base.ViewDestroy();
+            base.ViewDestroy(viewFinishing);
         }
     }
 }

@@ -97,12 +97,12 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
 
         public override void ViewDestroy(bool viewFinishing = true)
         {
-            if (CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted
+            if (viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted
                 && !CloseCompletionSource.Task.IsFaulted)
             {
                 CloseCompletionSource?.TrySetCanceled();
             }
-            base.ViewDestroy(true);
+            base.ViewDestroy(viewFinishing);
         }
     }
 
