@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using Quint4Configurator.Model;
 using Quint4Configurator.Properties;
 using Quint4Configurator.Services;
@@ -42,6 +43,24 @@ namespace Quint4Configurator.Tests.Model
                 "<Parameters><Parameter><Parameter_Name>NoSuchParameter</Parameter_Name><Parameter_Value>1</Parameter_Value></Parameter></Parameters>"));
 
             Assert.Equal(PCLRes.TXS_UnknownParameter, error.Message);
+        }
+
+        [Fact]
+        public void OrderKeyValuesReadTheSameUnderACommaDecimalCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var article = new Article(new Article.Info(), "2907867/24.5 V/N/N/D/UH/21.6/N/0/N/0/UI/N/N/N/1.5/100");
+
+                Assert.Equal(24.5, article.V_OUT);
+                Assert.Equal(1.5, article.FM_CURR);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -210,7 +210,7 @@ namespace Quint4Configurator.Model
         private static double _double(string s)
         {
             double value;
-            if (!double.TryParse(s.Split(' ')[0], out value))
+            if (!double.TryParse(s.Split(' ')[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
             {
                 return double.NaN;
             }
