@@ -14,6 +14,9 @@ namespace Quint4Configurator.Tests.Fakes
 
         public List<int> WrittenBlocks = new List<int>();
 
+        /// <summary>A block the tag gives no data for: a multi-block read over it fails, a single-block read answers null.</summary>
+        public int SilentBlock = -1;
+
         public event EventHandler NfcTagDetected;
 
         /// <summary>
@@ -36,11 +39,16 @@ namespace Quint4Configurator.Tests.Fakes
 
         public byte[] ReadBlock(int address)
         {
-            return ReadBlocks(address, 0);
+            return address == SilentBlock ? null : ReadBlocks(address, 0);
         }
 
         public byte[] ReadBlocks(int address, int blocks)
         {
+            if (SilentBlock >= address && SilentBlock <= address + blocks)
+            {
+                throw new NfcException(NfcError.GeneralError);
+            }
+
             var data = new byte[(blocks + 1) * 4];
             Buffer.BlockCopy(Memory, address * 4, data, 0, data.Length);
             return data;

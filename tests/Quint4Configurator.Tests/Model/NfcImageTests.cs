@@ -51,6 +51,18 @@ namespace Quint4Configurator.Tests.Model
         }
 
         [Fact]
+        public void RefusesAReadWithABlockTheTagNeverAnswers()
+        {
+            var tag = FakeTag.Holding("2904601");
+            tag.SilentBlock = 100;
+
+            var configurator = Read(tag);
+
+            Assert.Equal(TrafficLight.Red, configurator.TrafficLight);
+            Assert.False(configurator.IsProjectLoaded);
+        }
+
+        [Fact]
         public void WritesTheUserBlocksWithTheirChecksums()
         {
             var tag = FakeTag.Holding("2904601");
@@ -109,6 +121,24 @@ namespace Quint4Configurator.Tests.Model
             Assert.Equal(60, configurator.GetIntValue(Parameters.LastRuntime));
             Assert.True(configurator.GetBoolValue(Parameters.Lock_Access));
             Assert.Equal('x', configurator.GetIntValue(Parameters.LockPW_1));
+        }
+
+        [Fact]
+        public void WriteAfterAFailedPasswordReadWrites()
+        {
+            var tag = FakeTag.Holding("2904601");
+            tag.Memory[290] ^= 0x01;
+            var configurator = Phone(tag);
+            new ConfigurationManager(new FileHelper(null)).LoadDeviceConfiguration("2904601", configurator);
+            configurator.ReadPasswordNfc();
+            tag.Present();
+            Assert.Equal(TrafficLight.Red, configurator.TrafficLight);
+
+            configurator.WriteNfc();
+            tag.Present();
+
+            Assert.Equal(TrafficLight.Green, configurator.TrafficLight);
+            Assert.NotEmpty(tag.WrittenBlocks);
         }
 
         [Fact]

@@ -121,7 +121,7 @@ namespace Quint4Configurator.Model
                     }
                 }
 
-                this.Progress = block * 100 / NumberOfBlocks;
+                this.Progress = (block + 32) * 100 / NumberOfBlocks;
             }
 
             return dataStream;
@@ -145,6 +145,8 @@ namespace Quint4Configurator.Model
                             Buffer.BlockCopy(tempBlock, 0, dataStream, block * BlockSize, BlockSize);
                             break;
                         }
+
+                        throw new NfcException(NfcError.GeneralError);
                     }
                     catch (NfcException ex)
                     {
@@ -156,7 +158,7 @@ namespace Quint4Configurator.Model
                     }
                 }
 
-                this.Progress = block * 100 / NumberOfBlocks;
+                this.Progress = (block + 1) * 100 / NumberOfBlocks;
             }
 
             return dataStream;

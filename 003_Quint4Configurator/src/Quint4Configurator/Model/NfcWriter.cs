@@ -86,8 +86,8 @@ namespace Quint4Configurator.Model
                 Buffer.BlockCopy(dataStream, blockNumber * BlockSize, block, 0, BlockSize);
 
                 // Protected blocks cannot be modified
-                // 0 - 64 -> R/O
-                // 65 - 80 -> R/W
+                // 0 - 63 -> R/O
+                // 64 - 80 -> R/W
                 // 81 -84 -> R/O Password
                 // 85 -127 -> R/W
                 if (blockNumber >= 64 && blockNumber != 81 && blockNumber != 82 && blockNumber != 83
@@ -96,7 +96,7 @@ namespace Quint4Configurator.Model
                     this.nfc.WriteBlock(blockNumber, block);
                 }
 
-                this.Progress = blockNumber * 100 / NumberOfBlocks;
+                this.Progress = (blockNumber + 1) * 100 / NumberOfBlocks;
             }
         }
 

@@ -34,8 +34,8 @@ namespace Quint4Configurator.Model
         /// <summary>
         /// Selects the password-merge branch in nfc_NfcTagDetected, which is reached only when
         /// isReadCommand is false. Only ReadPasswordNfc sets it. The handler clears it after a
-        /// successful merge, and ReadNfc clears it. WriteNfc leaves it as it is, and the handler
-        /// takes the write branch only when both flags are false.
+        /// successful merge, and ReadNfc and WriteNfc clear it, so the handler takes the write
+        /// branch after WriteNfc even when an earlier password read failed.
         /// </summary>
         private bool isReadPasswordCommand = false;
 
@@ -4541,12 +4541,12 @@ namespace Quint4Configurator.Model
         public void WriteNfc()
         {
             // Arms a write, so the next tag event serializes Data, builds checksums and writes all
-            // 512 bytes. Only isReadCommand is cleared here, so the write branch runs only if
-            // isReadPasswordCommand is already false, as it is after ReadNfc or after a completed
-            // password read.
+            // 512 bytes. Both flags are cleared here, so the write branch runs even after a
+            // password read that failed and left its flag set.
             this.TrafficLight = TrafficLight.Yellow;
             this.Status = PCLRes.TXT_SearchNFC; // Suche NFC Transponder.....
             this.isReadCommand = false;
+            this.isReadPasswordCommand = false;
             try
             {
                 this.nfc.DisableNfc();
@@ -4593,9 +4593,9 @@ namespace Quint4Configurator.Model
                     // settings serialized. The merge copies selected ranges from the first into
                     // the second.
                     byte[] buffer;
-                    // Saved because ReadAll replaces KMAT_OrderString with the order string read
-                    // from the tag. It is put back after the merge, so the user's value survives
-                    // the read.
+                    // Saved and put back after the merge, so the user's value survives the read;
+                    // ReadAll leaves KMAT_OrderString alone during a password read, so a read that
+                    // fails keeps it too.
                     string tmpOrderNr = this.KMAT_OrderString;
 
                     // Encoding and serializing happen before ReadAll, while Data still holds the
@@ -4634,8 +4634,8 @@ namespace Quint4Configurator.Model
                     this.nfcDataTranscoder.DecodeDataValues(this.Buffer, this.Data);
 
                     // Cleared only on success. After a failed password read the flag is still set
-                    // when the next start call comes, and only ReadNfc or a later successful merge
-                    // clears it.
+                    // when the next start call comes, and only ReadNfc, WriteNfc or a later
+                    // successful merge clears it.
                     this.isReadPasswordCommand = false;
                 }
                 else
@@ -4649,9 +4649,9 @@ namespace Quint4Configurator.Model
                     this.nfcDataTranscoder.DecodeDataValues(this.Buffer, this.Data);
                     this.WriteAll(this.Buffer);
                 }
-                // Disconnect and the NfcTagDetected event are reached only if the branch
-                // completed. Any exception jumps straight to the catch blocks, so listeners of
-                // NfcTagDetected hear only about successful tag operations.
+                // Disconnect and the NfcTagDetected event are reached here only if the branch
+                // completed. Any exception jumps straight to the catch blocks, which disconnect
+                // too, so listeners of NfcTagDetected hear only about successful tag operations.
                 this.nfc.Disconnect();
                 if (this.NfcTagDetected != null)
                 {
@@ -4666,18 +4666,21 @@ namespace Quint4Configurator.Model
             catch (NfcException ex)
             {
                 // C# requires this NfcException catch to come before the general Exception catch.
-                // Both do the same thing: the light turns red and Status is replaced by the
-                // exception's message, overwriting whatever status ReadAll or WriteAll set.
-                // Nothing is rethrown, so the tag event source never sees a failure.
+                // Both do the same thing: the light turns red, Status is replaced by the
+                // exception's message, overwriting whatever status ReadAll or WriteAll set, and
+                // the tag is disconnected. Nothing is rethrown, so the tag event source never sees
+                // a failure.
                 this.TrafficLight = TrafficLight.Red;
                 this.Status = ex.Message;
+                this.nfc.Disconnect();
             }
             catch (Exception ex)
             {
                 // Covers every other exception, such as one from the transcoder or from indexing
-                // an image, with the same red light and message.
+                // an image, with the same red light, message and disconnect.
                 this.TrafficLight = TrafficLight.Red;
                 this.Status = ex.Message;
+                this.nfc.Disconnect();
             }
         }
         /// <summary>
@@ -4706,7 +4709,7 @@ namespace Quint4Configurator.Model
 
                 this.WriteAll(this.Buffer);
 
-                // Disconnect is skipped if the write throws, just as in the tag handler.
+                // If the write throws, the catch below disconnects, just as in the tag handler.
                 this.nfc.Disconnect();
 
                 this.TrafficLight = TrafficLight.Green;
@@ -4715,6 +4718,7 @@ namespace Quint4Configurator.Model
             {
                 this.TrafficLight = TrafficLight.Red;
                 this.Status = ex.Message;
+                this.nfc.Disconnect();
             }
         }
         /// <summary>
@@ -4892,9 +4896,13 @@ namespace Quint4Configurator.Model
             // Blocks until the reader returns the full image; meanwhile the reader's progress
             // flows into Progress.
             byte[] buffer = this.nfcReader.Read();
-            // The order string is taken before any check, so even a read that then fails replaces
-            // KMAT_OrderString with whatever bytes 175..254 held.
-            this.KMAT_OrderString = this.LoadKMATOrderString(buffer);
+            // The order string is taken before any check, so even a plain read that then fails
+            // replaces KMAT_OrderString with whatever bytes 175..254 held. A password read keeps
+            // the user's order string.
+            if (!this.isReadPasswordCommand)
+            {
+                this.KMAT_OrderString = this.LoadKMATOrderString(buffer);
+            }
 
             // A failed production checksum is reported as a different NfcError than a failed full
             // check, so the two cases reach the user as different messages.
@@ -4902,9 +4910,9 @@ namespace Quint4Configurator.Model
             {
                 if (this.IsCorrectScan(buffer))
                 {
-                    // The "hh" format is 12-hour and has no AM/PM marker, so a read at 14:05:09 is
-                    // stamped 02:05:09. InvariantCulture keeps the separators fixed.
-                    string systemTime = DateTime.Now.ToString("hh:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                    // The "HH" format is 24-hour, so a read at 14:05:09 is stamped 14:05:09.
+                    // InvariantCulture keeps the separators fixed.
+                    string systemTime = DateTime.Now.ToString("HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                     // During a password read the status keeps its previous text, because the
                     // handler's merge still follows; only a plain read reports that parameters
                     // were read.
@@ -4941,9 +4949,9 @@ namespace Quint4Configurator.Model
         }
 
         /// <summary>
-        /// Order string decoded from bytes 175..254 by ReadAll; the password branch restores its
-        /// value from before the read. Nothing in this class puts it into a byte image, since
-        /// serialization uses only the Data rows.
+        /// Order string decoded from bytes 175..254 by ReadAll in a plain read; a password read
+        /// keeps its value from before the read. Nothing in this class puts it into a byte image,
+        /// since serialization uses only the Data rows.
         /// </summary>
         public string KMAT_OrderString { get; set; }
 
@@ -5010,8 +5018,8 @@ namespace Quint4Configurator.Model
                 // constructor forwards.
                 this.nfcWriter.Write(buffer);
 
-                // Same 12-hour stamp with no AM/PM marker as in ReadAll.
-                string systemTime = DateTime.Now.ToString("hh:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                // Same 24-hour stamp as in ReadAll.
+                string systemTime = DateTime.Now.ToString("HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 
                 this.Status = systemTime + " - " + PCLRes.TXS_ParametersWrite; // Parameters write
                 // Progress returns to -1 only on this success path.
