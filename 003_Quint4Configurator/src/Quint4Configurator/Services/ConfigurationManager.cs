@@ -32,7 +32,7 @@ namespace Quint4Configurator.Services
                 {
                     if (configurationFileName.EndsWith(fileExtension))
                     {
-                        result.Add(configurationFileName.Substring(0, configurationFileName.IndexOf(fileExtension)));
+                        result.Add(configurationFileName.Substring(0, configurationFileName.Length - fileExtension.Length));
                     }
                 }
             }

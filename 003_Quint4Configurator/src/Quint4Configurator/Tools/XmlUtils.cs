@@ -16,7 +16,7 @@ namespace Quint4Configurator.Tools
             }
             catch (XmlException exception)
             {
-                throw new ArgumentException("The input XML is not well-formed", input, exception);
+                throw new ArgumentException("The input XML is not well-formed", nameof(input), exception);
             }
         }
 
