@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AppCenter.Analytics;
@@ -111,6 +113,42 @@ namespace Quint4Configurator.Tests.Core
             Assert.True(writing.ErrorsDetected);
             Assert.Equal(PCLRes.TXT_PasswordProtectedUseWindows, writing.StatusMessage);
             Assert.Empty(phone.Tag.WrittenBlocks);
+        }
+
+        [Fact]
+        public async Task CharacteristicModeCommandsSwitchTheModeAndARestoreWithoutDelayKeepsIt()
+        {
+            var characteristic = (await phone.NewConfiguration("2904600")).AppViewModel.Characteristic;
+            characteristic.UICharCommand.Execute(null);
+            characteristic.FuseCommand.Execute(null);
+            Assert.Equal(PCLRes.TXS_Fusemode, characteristic.LimitationTypeSelected);
+            characteristic.HiccupCommand.Execute(null);
+            Assert.Equal(PCLRes.TXS_Hiccup, characteristic.LimitationTypeSelected);
+
+            var delay = characteristic.DelayTime;
+            characteristic.RestoreViewState(new Dictionary<string, object>());
+            Assert.Equal(delay, characteristic.DelayTime);
+        }
+
+        [Fact]
+        public async Task DeviceDataSummaryListsTheDateCode()
+        {
+            var deviceData = (await phone.NewConfiguration("2904600")).AppViewModel.DeviceData;
+            deviceData.DateCodeYear = "23";
+            deviceData.DateCodeWeek = "14";
+
+            Assert.Contains(PCLRes.TXS_Datecode + " : 2314", deviceData.Summary);
+        }
+
+        [Fact]
+        public async Task AMinimumVoltageOutOfRangeIsNotStored()
+        {
+            var configuration = await phone.NewConfiguration("2904600");
+            var outputVoltage = configuration.AppViewModel.OutputVoltage;
+            var minimum = outputVoltage.OutputVoltageMin;
+
+            Assert.Throws<ArgumentException>(() => outputVoltage.OutputVoltageMin = "40");
+            Assert.Equal(minimum, outputVoltage.OutputVoltageMin);
         }
     }
 }

@@ -792,7 +792,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
             DynamicBoost = GetDictionaryEntry(dictionary, nameof(DynamicBoost), false);
             SfbBoost = GetDictionaryEntry(dictionary, nameof(SfbBoost), false);
 
-            DelayTime = GetDictionaryEntry(dictionary, nameof(DelayTime), "");
+            SetProperty(ref delayTime, GetDictionaryEntry(dictionary, nameof(DelayTime), delayTime), nameof(DelayTime));
         }
 
         /// <summary>
@@ -837,18 +837,18 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
         void UICharMode()
         {
-            UiCharacteristicsEnabled = true;
+            LimitationTypeSelected = PCLRes.TXS_UICharacteristics;
 
         }
 
         void HiccupMode()
         {
-            HicupEnabled = true;
+            LimitationTypeSelected = PCLRes.TXS_Hiccup;
         }
 
         void FuseMode()
         {
-            FusemodeEnabled = true;
+            LimitationTypeSelected = PCLRes.TXS_Fusemode;
         }
 
         void Leave()

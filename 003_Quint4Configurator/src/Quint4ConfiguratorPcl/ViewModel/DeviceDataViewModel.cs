@@ -246,6 +246,8 @@ namespace Quint4ConfiguratorPcl.ViewModel {
                     line = PCLRes.TXS_Datecode + " : " + this.DateCodeYear + this.DateCodeWeek;
                 }
 
+                summary.Add(line);
+
                 if (!string.IsNullOrEmpty(this.DeviceMark)) {
                     string dm1 = string.Empty;
                     string dm2 = string.Empty;

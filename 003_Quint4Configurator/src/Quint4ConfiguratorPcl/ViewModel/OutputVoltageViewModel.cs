@@ -164,8 +164,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 double odrop = Convert.ToDouble(OutputVoltageDrop);
                 if (mainViewModel.DeviceData.outputVoltage == 1
-                    && (mainViewModel.DeviceData.outputCurrent == 15
-                        || mainViewModel.DeviceData.outputCurrent == 8))
+                    && mainViewModel.DeviceData.outputCurrent == 15)
                 {
                     if (odrop != -0.25 && odrop != -0.05)
                     {
@@ -327,8 +326,6 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             set
             {
-                SetProperty(ref outputVoltageMin, value, "OutputVoltageMin");
-
                 string errMsg = "";
                 if (!mainViewModel.ValidateDoubleValue(out errMsg, value, out value, OutputVoltageMinMin, OutputVoltageMinMax))
                 {
@@ -336,6 +333,8 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     mainViewModel.ErrorExist = true;
                     throw new ArgumentException(ErrorMessage);
                 }
+
+                SetProperty(ref outputVoltageMin, value, "OutputVoltageMin");
 
                 mainViewModel.ErrorExist = false;
                 ErrorMessage = "";
