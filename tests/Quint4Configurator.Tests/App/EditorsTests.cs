@@ -88,6 +88,17 @@ namespace Quint4Configurator.Tests.Droid
         }
 
         [Fact]
+        public void AVoltageDropIsSummarisedInVolts()
+        {
+            using (var phone = new AppPhone())
+            {
+                NewConfiguration(phone);
+                var hub = phone.Do("tap output_voltage_button", "tap OutputDisabled", "type OutputVoltageDrop 0.3", "back");
+                Assert.Contains("output_voltage_summary \"Uout: = 24.0 V\\nVoltage drop: = 0.3 V\"", hub);
+            }
+        }
+
+        [Fact]
         public void ControlInputStoresTheInputAndTheDelays()
         {
             using (var phone = new AppPhone())
