@@ -1169,7 +1169,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     Message = String.Format(PCLRes.TXT_IllegalChar, strIllChar);
 
                     //remove illegal character from Textbox
-                    valOut = valIn.Substring(0, i + 1);
+                    valOut = valIn.Substring(0, i);
 
                     return false;
                 }
@@ -1900,7 +1900,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             int variant = Configurator.GetIntValue(Parameters.Variants);
             int inputVoltage = Configurator.GetIntValue(Parameters.InputVoltage);
-            bool isPLUS = CheckBitSet((Byte)variant, 3);
+            bool isPLUS = CheckBitSet((Byte)variant, 0);
 
             bool isACInput = false;
             if ((inputVoltage == 2) || (inputVoltage == 3) || (inputVoltage == 5) || (inputVoltage == 7)) // 2: 12V DC | 3: 24V DC | 5: 48 DC | 7: SPECIAL VARIANT
@@ -3388,7 +3388,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
             // PS+
             int variant = Configurator.GetIntValue(Parameters.Variants);
             int inputVoltage = Configurator.GetIntValue(Parameters.InputVoltage);
-            bool isPLUS = CheckBitSet((Byte)variant, 3);
+            bool isPLUS = CheckBitSet((Byte)variant, 0);
 
             bool isACInput = false;
             if ((inputVoltage == 2) || (inputVoltage == 3) || (inputVoltage == 5)) // 2: 12V DC | 3: 24V DC | 5: 48 DC
@@ -3546,10 +3546,10 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             Configurator.SetBoolValue(Parameters.Out0_Vout2, false);
             Configurator.SetBoolValue(Parameters.Out0_Pout2, false);
-            Configurator.SetBoolValue(Parameters.Out0_RunTime3, false);
-            Configurator.SetBoolValue(Parameters.Out0_Temp3, false);
-            Configurator.SetBoolValue(Parameters.Out0_VinOk3, false);
-            Configurator.SetBoolValue(Parameters.Out0_Ovp3, false);
+            Configurator.SetBoolValue(Parameters.Out0_RunTime2, false);
+            Configurator.SetBoolValue(Parameters.Out0_Temp2, false);
+            Configurator.SetBoolValue(Parameters.Out0_VinOk2, false);
+            Configurator.SetBoolValue(Parameters.Out0_Ovp2, false);
             Configurator.SetBoolValue(Parameters.Out0_AC32, false);
 
             Configurator.SetBoolValue(Parameters.Out1InvertVinThreshold, false);
@@ -5839,6 +5839,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     break;
                 case Article.SOut1314.IL:
                     Total2 = true;
+                    combination2 = true;
                     Pout2 = true;
                     CurrPout2 = true;
                     break;

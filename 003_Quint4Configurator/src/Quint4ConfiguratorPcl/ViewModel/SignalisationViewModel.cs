@@ -888,7 +888,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
         public bool AlternativeVinSignalisation
         {
-            get { return mainViewModel.DeviceData.SupportsAlternateVinSignalisation; }
+            get { return mainViewModel != null ? mainViewModel.DeviceData.SupportsAlternateVinSignalisation : alternativeVinSignalisation; }
             set { SetProperty(ref alternativeVinSignalisation, value); }
         }
 
@@ -1578,7 +1578,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 string text1 = string.Empty;
 
                 // Bedingung 1 für Ausgang 1
-                OutSelection ose1 = OutSelectionListFirst[(int)SelectedOut1First];
+                OutSelection ose1 = OutSelectionListFirst[0];
                 if (SelectedOut1First != OutSelValue.None)
                 {
                     ose1 = OutSelectionListFirst[(int)SelectedOut1First - 1];
@@ -1702,7 +1702,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 }
                 else
                 {
-                    OutSelection ose3 = OutSelectionListFirst[(int)SelectedOut2First];
+                    OutSelection ose3 = OutSelectionListFirst[0];
                     if (SelectedOut2First != OutSelValue.None)
                     {
                         ose3 = OutSelectionListFirst[(int)SelectedOut2First - 1];
@@ -1747,7 +1747,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                         s = ShortMode(ose3.OutSelect) + " < " + so21v + text1;
                     }
 
-                    if (selectedOut2Connection != OutConnectValue.AND)
+                    if (selectedOut2Connection != OutConnectValue.AND || SelectedOut2Second == OutSelValue.None)
                     {
                         sl.Add(s);
                     }
@@ -1794,7 +1794,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 }
 
                 // Bedingung 1 für Ausgang 3
-                OutSelection ose5 = OutSelectionListFirst[(int)SelectedOut3First];
+                OutSelection ose5 = OutSelectionListFirst[0];
                 if (SelectedOut3First != OutSelValue.None)
                 {
                     ose5 = OutSelectionListFirst[(int)SelectedOut3First - 1];
@@ -3022,6 +3022,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     SelectedOut2OperandFirst = GreaterThan;
                     SelectedOut2IsNumericFirst = true;
                     SelectedOut2IsNumericFirstPercent = true;
+                    SelectedOut2FirstShowPercent = true;
                     Out2ValueFirstEnabled = true;
                 }
                 else if (value == OutSelValue.Iout)
