@@ -89,9 +89,7 @@ namespace Quint4ConfiguratorAppNative.Droid
                 Java.IO.File oldFile = Application.Context.GetFileStreamPath(oldName);
                 Java.IO.File newFile = Application.Context.GetFileStreamPath(newName);
 
-                oldFile.RenameTo(newFile);
-
-                success = true;
+                success = oldFile.RenameTo(newFile);
             }
             catch (Java.IO.FileNotFoundException e)
             {

@@ -10,6 +10,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
     using Android.Widget;
     using MvvmCross.Droid.Support.V4;
     using MvvmCross.Platforms.Android.Presenters.Attributes;
+    using Quint4Configurator.Model;
     using Quint4ConfiguratorAppNativeCore.Utils;
     using Quint4ConfiguratorAppNativeCore.ViewModels;
 
@@ -80,7 +81,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
 
                 this.DialogOverwrite.SetPositiveButton(Resource.String.Message_Overwrite, async (s, e) =>
                 {
-                    await this.ViewModel.RenameFile();
+                    await this.RenameFile();
                 });
 
                 this.DialogOverwrite.SetNegativeButton(Resource.String.Message_Cancel, (s, e) => { });
@@ -88,7 +89,19 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
             }
             else
             {
+                await this.RenameFile();
+            }
+        }
+
+        private async Task RenameFile()
+        {
+            try
+            {
                 await this.ViewModel.RenameFile();
+            }
+            catch (PowerSupplyConfigurationException)
+            {
+                Toast.MakeText(this.Activity, this.GetString(Resource.String.Error_FileRenameFailed), ToastLength.Short).Show();
             }
         }
 

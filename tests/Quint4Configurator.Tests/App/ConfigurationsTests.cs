@@ -123,6 +123,11 @@ namespace Quint4Configurator.Tests.Droid
                 var renamed = phone.Do("item configurations_list_view 1 configuration_rename", "type edit_configuration_name y", "dialog positive");
                 Assert.Contains("configuration_name \"y\"", renamed);
                 Assert.True(File.Exists(ConfigurationFile(phone, "y")));
+
+                // A configuration removed meanwhile can't be renamed: the dialog says so.
+                File.Delete(ConfigurationFile(phone, "y"));
+                phone.Do("item configurations_list_view 1 configuration_rename", "type edit_configuration_name z");
+                Assert.Contains("toast \"The configuration could not be renamed.\"", phone.Do("dialog positive"));
             }
         }
 
