@@ -342,6 +342,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
 			// Keeps the returned cancellation source so menu use, opening the NFC panel or pausing
 			// can stop the redisplay. Clearing the pending flag keeps OnResume from showing the
 			// message a second time.
+			CancelInvalidOrToast();
 			ctTotast = AndroidSystemHelper.ShowToast(Activity, Resource.String.dialog_invalid_signaling_or_message, milliseconds: 10000);
 			ViewModel.PendingInvalidOrMessage = false;
 		}

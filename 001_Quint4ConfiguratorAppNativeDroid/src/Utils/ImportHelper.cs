@@ -119,13 +119,20 @@ namespace Quint4ConfiguratorAppNative.Droid.Utils
             {
                 return null;
             }
-            cursor.MoveToFirst();
-            int nameIndex = cursor.GetColumnIndex(IOpenableColumns.DisplayName); // NOTE: Not OpenableColumns because it belongs to ContentProvider and not Documents
-            if (nameIndex >= 0)
+            try
             {
-                return cursor.GetString(nameIndex);
+                cursor.MoveToFirst();
+                int nameIndex = cursor.GetColumnIndex(IOpenableColumns.DisplayName); // NOTE: Not OpenableColumns because it belongs to ContentProvider and not Documents
+                if (nameIndex >= 0)
+                {
+                    return cursor.GetString(nameIndex);
+                }
+                return null;
             }
-            return null;
+            finally
+            {
+                cursor.Close();
+            }
         }
 
         private static bool FileExists(String filePath)

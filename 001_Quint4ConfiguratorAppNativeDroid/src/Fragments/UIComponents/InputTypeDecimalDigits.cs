@@ -17,7 +17,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments.UIComponents
 
 		public ICharSequence FilterFormatted(ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend)
 		{
-			var futureText = dest.ToString().Insert(dstart, source.ToString());
+			var futureText = dest.ToString().Remove(dstart, dend - dstart).Insert(dstart, source.ToString().Substring(start, end - start));
 
 			if (!RegexObject.Match(futureText).Success)
 				return new Java.Lang.String(string.Empty);

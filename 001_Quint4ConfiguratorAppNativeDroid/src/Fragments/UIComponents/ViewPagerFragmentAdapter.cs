@@ -70,7 +70,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments.UIComponents
 
 		public Fragment getRegisteredFragment(int position)
 		{
-			return registeredFragments[position];
+			return registeredFragments.TryGetValue(position, out var fragment) ? fragment : null;
 		}
 	}
 }
