@@ -101,7 +101,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
             }
             catch (PowerSupplyConfigurationException)
             {
-                Toast.MakeText(this.Activity, this.GetString(Resource.String.Error_FileRenameFailed), ToastLength.Short).Show();
+                Toast.MakeText(Application.Context, Resource.String.Error_FileRenameFailed, ToastLength.Short).Show();
             }
         }
 

@@ -128,6 +128,9 @@ namespace Quint4Configurator.Tests.Droid
                 File.Delete(ConfigurationFile(phone, "y"));
                 phone.Do("item configurations_list_view 1 configuration_rename", "type edit_configuration_name z");
                 Assert.Contains("toast \"The configuration could not be renamed.\"", phone.Do("dialog positive"));
+                phone.Do("item configurations_list_view 1 configuration_rename", "type edit_configuration_name w", "dialog positive");
+                Assert.Contains("toast \"The configuration could not be renamed.\"", phone.Do("dialog positive"));
+                Assert.True(File.Exists(ConfigurationFile(phone, "w")));
             }
         }
 
