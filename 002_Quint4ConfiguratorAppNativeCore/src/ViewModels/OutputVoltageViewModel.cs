@@ -4,10 +4,7 @@ using Quint4Configurator.Services;
 using System;
 using System.Linq.Expressions;
 using System.Resources;
-using Quint4Configurator.Model;
-using Quint4Configurator.Services;
 using Quint4Configurator.Tools;
-using System;
 namespace Quint4ConfiguratorAppNativeCore.ViewModels
 {
     public class OutputVoltageViewModel : BaseViewModel

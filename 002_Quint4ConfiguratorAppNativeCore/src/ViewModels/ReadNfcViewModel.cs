@@ -1,23 +1,16 @@
 using Quint4Configurator.Model;
 using Quint4Configurator.Services;
 using Quint4ConfiguratorAppNativeCore.Models;
-using Quint4ConfiguratorAppNativeCore.Models;
 using Quint4ConfiguratorAppNativeCore.Utils;
 using System;
 using System.Drawing;
 using System.Linq.Expressions;
 using System.Resources;
 using System.IO;
-using Quint4Configurator.Model;
 using System.Linq;
 using MvvmCross;
 using Quint4ConfiguratorAppNativeCore.Services;
-using Quint4ConfiguratorAppNativeCore.Services;
-using Quint4Configurator.Model;
-using Quint4Configurator.Services;
 using Quint4Configurator.Tools;
-using System;
-using System.Drawing;
 using MvvmCross.Navigation;
 namespace Quint4ConfiguratorAppNativeCore.ViewModels
 {

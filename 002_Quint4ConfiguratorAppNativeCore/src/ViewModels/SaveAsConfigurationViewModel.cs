@@ -4,20 +4,10 @@ using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using Quint4ConfiguratorAppNativeCore.Models;
 using Quint4ConfiguratorAppNativeCore.Utils;
-using Quint4ConfiguratorAppNativeCore.Utils;
-using Quint4ConfiguratorAppNativeCore.Models;
-using Quint4ConfiguratorAppNativeCore.Utils;
 using System;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using MvvmCross.Base;
-using MvvmCross.Commands;
-using MvvmCross.Navigation;
-using MvvmCross.ViewModels;
-using Quint4ConfiguratorAppNativeCore.Utils;
-using System.Threading.Tasks;
-using Quint4ConfiguratorAppNativeCore.Models;
 namespace Quint4ConfiguratorAppNativeCore.ViewModels
 {
     public class SaveAsConfigurationViewModel : BaseViewModel, IMvxViewModel<string, SaveDialogResult>, IMvxViewModelResult<SaveDialogResult>
