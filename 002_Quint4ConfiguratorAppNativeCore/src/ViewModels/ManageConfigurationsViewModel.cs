@@ -88,8 +88,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
             {
                 foreach (string name in configurationNames)
                 {
-                    UserConfigurationWrapper tmp = new UserConfigurationWrapper(new UserConfiguration(name), this);
-                    existingConfigList.Add(tmp);
+                    existingConfigList.Add(new UserConfigurationWrapper(new UserConfiguration(name), this));
                 }
             }
             return existingConfigList;
