@@ -556,8 +556,8 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
 
         private void TrackEvent(TrackableEvent eventType, IPowerSupplyConfigurator configuration)
         {
-            Mvx.IoCProvider.TryResolve<IAnalytics>(out var item);
-            item?.OnTrackableEventOcurred(eventType, configuration);
+            Mvx.IoCProvider.TryResolve<IAnalytics>(out var analytics);
+            analytics?.OnTrackableEventOcurred(eventType, configuration);
         }
 
         public async Task SaveConfigurationAsync(bool isSaveAs)

@@ -12,7 +12,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
         private string delayOffErrorMessage;
         private string delayOnErrorMessage;
 
-        private bool IsInputOpenCheckedBackup;
+        private bool isInputOpenCheckedBackup;
         private bool isInputClosedCheckedBackup;
         private bool isSpecifyDelaysCheckedBackup;
         private string onDelaysBackup;
@@ -206,7 +206,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
 
         private void SaveInitialParameters()
         {
-            IsInputOpenCheckedBackup = IsInputOpenChecked;
+            isInputOpenCheckedBackup = IsInputOpenChecked;
             isInputClosedCheckedBackup = IsInputClosedChecked;
             isSpecifyDelaysCheckedBackup = IsSpecifyDelaysChecked;
             onDelaysBackup = OnDelays;
@@ -215,7 +215,7 @@ namespace Quint4ConfiguratorAppNativeCore.ViewModels
 
         public void RestoreInitialParameters()
         {
-            IsInputOpenChecked = IsInputOpenCheckedBackup;
+            IsInputOpenChecked = isInputOpenCheckedBackup;
             IsInputClosedChecked = isInputClosedCheckedBackup;
             OnDelays = onDelaysBackup;
             OffDelays = offDelaysBackup;
