@@ -20,7 +20,7 @@ namespace Quint4Configurator.Services
         #region IConfigurationManager Members
         public IList<string> GetAllConfigurations()
         {
-            return RemoveFileExtension(fileHelper.GetList(), ".psq4");
+            return RemoveFileExtension(fileHelper.GetList(), FileHelperConstants.ConfigurationFileExtension);
         }
 
         private static IList<string> RemoveFileExtension(IList<string> configurationFileNames, string fileExtension)
@@ -43,7 +43,7 @@ namespace Quint4Configurator.Services
         {
             ConfigurationValidator.ValidateLoadUserConfiguration(configurationName, configurator);
 
-            var xmlDocument = fileHelper.Load(Location.Storage, configurationName + ".psq4");
+            var xmlDocument = fileHelper.Load(Location.Storage, configurationName + FileHelperConstants.ConfigurationFileExtension);
             if (xmlDocument != null)
             {
                 configurator.Deserialize(xmlDocument);
@@ -58,7 +58,7 @@ namespace Quint4Configurator.Services
         {
             ConfigurationValidator.ValidateLoadDeviceConfiguration(partNumber, configurator);
 
-            var xmlDocument = fileHelper.Load(Location.Resources, partNumber + ".new");
+            var xmlDocument = fileHelper.Load(Location.Resources, partNumber + FileHelperConstants.DeviceDescriptionFileExtension);
             if (xmlDocument != null)
             {
                 configurator.Deserialize(xmlDocument);
@@ -74,20 +74,20 @@ namespace Quint4Configurator.Services
             ConfigurationValidator.ValidateSaveConfiguration(configurationName, configurator);
 
             string xmlDocument = configurator.Serialize();
-            fileHelper.Save(configurationName + ".psq4", xmlDocument);
+            fileHelper.Save(configurationName + FileHelperConstants.ConfigurationFileExtension, xmlDocument);
         }
 
         public bool ExistsConfiguration(string configurationName)
         {
             ConfigurationValidator.ValidateExistsConfiguration(configurationName);
 
-            var availableConfigurationNames = RemoveFileExtension(fileHelper.GetList(), ".psq4");
+            var availableConfigurationNames = RemoveFileExtension(fileHelper.GetList(), FileHelperConstants.ConfigurationFileExtension);
             return availableConfigurationNames.Contains(configurationName);
         }
 
         public void DeleteConfigurations(IList<string> configurationNames)
         {
-            var filenames = configurationNames.Select(c => c + ".psq4").ToList();
+            var filenames = configurationNames.Select(c => c + FileHelperConstants.ConfigurationFileExtension).ToList();
             if (!fileHelper.Delete(filenames))
             {
                 throw new PowerSupplyConfigurationException("An error occurred while deleting the configurations");
@@ -101,7 +101,7 @@ namespace Quint4Configurator.Services
 
         public void RenameConfiguration(string oldName, string newName)
         {
-            if (!fileHelper.Rename(oldName + ".psq4", newName + ".psq4"))
+            if (!fileHelper.Rename(oldName + FileHelperConstants.ConfigurationFileExtension, newName + FileHelperConstants.ConfigurationFileExtension))
             {
                 throw new PowerSupplyConfigurationException("An error occurred while renaming the configurations");
             }

@@ -66,7 +66,7 @@ namespace Quint4Configurator.Services
         /// <returns>List of ACDC power supply device description.</returns>
         public IList<DeviceDescription> GetACDCPowerSupplyDescriptions()
         {
-            return GetAllDeviceDescriptions().Where(d => string.Compare(d.Variant, "ACDC", StringComparison.OrdinalIgnoreCase) == 0).ToList();
+            return GetAllDeviceDescriptions().Where(d => string.Compare(d.Variant, DeviceDescriptionVariant.ACDCPowerSupplyVariant, StringComparison.OrdinalIgnoreCase) == 0).ToList();
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace Quint4Configurator.Services
         /// <returns>A list with the DCDC Converter device descriptions</returns>
         public IList<DeviceDescription> GetDCDCConverterDescriptions()
         {
-            return GetAllDeviceDescriptions().Where(d => string.Compare(d.Variant, "DCDC", StringComparison.OrdinalIgnoreCase) == 0).ToList();
+            return GetAllDeviceDescriptions().Where(d => string.Compare(d.Variant, DeviceDescriptionVariant.DCDCConverterVariant, StringComparison.OrdinalIgnoreCase) == 0).ToList();
         }
 
         #endregion
