@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Linq;
 
+using Quint4Configurator.Constants;
 using Quint4Configurator.Tools;
 
 namespace Quint4Configurator.Model
@@ -56,23 +57,23 @@ namespace Quint4Configurator.Model
 
             var doc = XmlUtils.CreateXmlDocument(serialization);
 
-            if (doc.Root.Name.LocalName.Equals("Device"))
+            if (doc.Root.Name.LocalName.Equals(XmlDeviceDescriptionConstants.DD_INDEX_DEVICE_ROOT))
             {
                 // Now we compare entries in the description file
                 XElement rootElement = doc.Root;
                 var description = new DeviceDescription();
 
                 // First the Onboard Type and Variant
-                description.Type = XmlUtils.FindXmlElementValue(rootElement.Element("Type"));
-                description.Variant = XmlUtils.FindXmlElementValue(rootElement.Element("Variant"));
-                description.PartNumber = XmlUtils.FindXmlElementValue(rootElement.Element("Description_File"));
+                description.Type = XmlUtils.FindXmlElementValue(rootElement.Element(XmlDeviceDescriptionConstants.DD_INDEX_DEVICE_TYPE));
+                description.Variant = XmlUtils.FindXmlElementValue(rootElement.Element(XmlDeviceDescriptionConstants.DD_INDEX_DEVICE_VARIANT));
+                description.PartNumber = XmlUtils.FindXmlElementValue(rootElement.Element(XmlDeviceDescriptionConstants.DD_INDEX_DEVICE_PARTNUMBER));
 
-                var characteristics = rootElement.Element("Characteristics");
+                var characteristics = rootElement.Element(XmlDeviceDescriptionConstants.DD_INDEX_DEVICE_CHARACTERISTICS);
                 if (characteristics != null)
                 {
-                    description.Phase = XmlUtils.FindXmlElementValue(characteristics.Element("Phase"));
-                    description.Voltage = XmlUtils.FindXmlElementValue(characteristics.Element("Voltage"));
-                    description.Current = XmlUtils.FindXmlElementValue(characteristics.Element("Current"));
+                    description.Phase = XmlUtils.FindXmlElementValue(characteristics.Element(XmlDeviceDescriptionConstants.DD_INDEX_DEVICE_PHASE));
+                    description.Voltage = XmlUtils.FindXmlElementValue(characteristics.Element(XmlDeviceDescriptionConstants.DD_INDEX_DEVICE_VOLTAGE));
+                    description.Current = XmlUtils.FindXmlElementValue(characteristics.Element(XmlDeviceDescriptionConstants.DD_INDEX_DEVICE_CURRENT));
                 }
 
                 return description;
