@@ -44,8 +44,7 @@ namespace Quint4Configurator.Tools
         private static string GenerateDefaultFileNameForDCConverterDescription(DeviceDescription deviceDescription)
         {
             var deviceType = deviceDescription.Type.Trim().Replace("QUINT4-", string.Empty).Split('/');
-            var result = deviceType[0] + "-" + deviceType[1] + "-" + deviceType[2] + "-" + deviceType[3] + "A-" + deviceType[4];
-            return result;
+            return deviceType[0] + "-" + deviceType[1] + "-" + deviceType[2] + "-" + deviceType[3] + "A-" + deviceType[4];
         }
 
         public static string GenerateDefaultFileNameFromDeviceMark(string deviceMark, int attempt = 0)

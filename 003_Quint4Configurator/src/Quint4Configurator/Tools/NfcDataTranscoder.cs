@@ -31,7 +31,7 @@ namespace Quint4Configurator.Tools
             if (dataDestination.Bytes >= 4)
                 value += (uint)dataSouce[dataDestination.Address + 3] * 16777216;
             value >>= dataDestination.BitPosition;
-            uint mask = (uint)(0xFFFFFFFF >> (32 - dataDestination.Bits));
+            uint mask = 0xFFFFFFFF >> (32 - dataDestination.Bits);
             value &= mask;
 
             return (int)value;
