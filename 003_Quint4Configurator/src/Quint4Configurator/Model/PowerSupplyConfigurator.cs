@@ -523,7 +523,7 @@ namespace Quint4Configurator.Model
                     foreach (var xParameter in xParameters)
                     {
                         string parameterName = XmlUtils.FindXmlElementValue(xParameter.Element(XmlPowerSupplyConfigurationConstants.ParameterName));
-                        int parameterIndex = ResolveParameterIndexFromValue(parameterName);
+                        int parameterIndex = ResolveParameterIndexFromName(parameterName);
                         
                         string parameterValue = XmlUtils.FindXmlElementValue(xParameter.Element(XmlPowerSupplyConfigurationConstants.ParameterValue));
                         // An unparsable value string stores 0 through ToIntValue rather than
@@ -538,14 +538,14 @@ namespace Quint4Configurator.Model
             }
         }
 
-        private static int ResolveParameterIndexFromValue(string parameterValue)
+        private static int ResolveParameterIndexFromName(string parameterName)
         {
             // Matches member names exactly and case-sensitively; numeric text such as "20" is not
             // a defined name and is rejected. "Unknown" passes and yields -1, which the caller's
             // array index then rejects.
-            if (Enum.IsDefined(typeof(Parameters), parameterValue))
+            if (Enum.IsDefined(typeof(Parameters), parameterName))
             {
-                return (int)Enum.Parse(typeof(Parameters), parameterValue);
+                return (int)Enum.Parse(typeof(Parameters), parameterName);
             }
             else
             {

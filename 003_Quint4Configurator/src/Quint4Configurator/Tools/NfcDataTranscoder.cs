@@ -60,8 +60,8 @@ namespace Quint4Configurator.Tools
             foreach (NfcDataEntry dst in data)
             {
                 int pos = dst.BitPosition;
-                int Value = dst.Value << pos;
-                tempBlock[dst.Address] |= Value;
+                int shiftedValue = dst.Value << pos;
+                tempBlock[dst.Address] |= shiftedValue;
             }
 
 
