@@ -20,7 +20,7 @@ namespace Quint4Configurator.Services
         }
         #endregion
 
-        #region IDataSourceAccess
+        #region IDeviceDescriptionManager Members
         /// <summary>
         /// Gets alll device descriptions
         /// </summary>
