@@ -1575,7 +1575,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 List<string> sl = new List<string>();
 
                 string s = string.Empty;
-                string text1 = string.Empty;
+                string unitSuffix = string.Empty;
 
                 // Bedingung 1 für Ausgang 1
                 OutSelection ose1 = OutSelectionListFirst[0];
@@ -1586,11 +1586,11 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 if (ose1.OutSelect == OutSelValue.Time)
                 {
-                    text1 = " " + PCLRes.TXT_Hour + " ";
+                    unitSuffix = " " + PCLRes.TXT_Hour + " ";
                 }
                 else
                 {
-                    text1 = " % ";
+                    unitSuffix = " % ";
                 }
 
                 string so11v = Out1ValueFirst;
@@ -1616,21 +1616,21 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 }
                 else if (ose1.OutSelect == OutSelValue.Uout)
                 {
-                    s = ShortMode(ose1.OutSelect) + " > " + so11v + text1;
+                    s = ShortMode(ose1.OutSelect) + " > " + so11v + unitSuffix;
                 }
                 else
                 {
-                    s = ShortMode(ose1.OutSelect) + " < " + so11v + text1;
+                    s = ShortMode(ose1.OutSelect) + " < " + so11v + unitSuffix;
                 }
 
                 OutSelection ose2 = OutSelectionListSecond[(int)SelectedOut1Second];
                 if (ose2.OutSelect == OutSelValue.Time)
                 {
-                    text1 = " " + PCLRes.TXT_Hour + " ";
+                    unitSuffix = " " + PCLRes.TXT_Hour + " ";
                 }
                 else
                 {
-                    text1 = " % ";
+                    unitSuffix = " % ";
                 }
 
                 if (ose2.OutSelect != OutSelValue.None)
@@ -1651,11 +1651,11 @@ namespace Quint4ConfiguratorPcl.ViewModel
                         }
                         else if (ose2.OutSelect == OutSelValue.Uout)
                         {
-                            s = ShortMode(ose2.OutSelect) + " > " + so12v + text1;
+                            s = ShortMode(ose2.OutSelect) + " > " + so12v + unitSuffix;
                         }
                         else
                         {
-                            s = ShortMode(ose2.OutSelect) + " < " + so12v + text1;
+                            s = ShortMode(ose2.OutSelect) + " < " + so12v + unitSuffix;
                         }
 
                         sl.Add(s);
@@ -1710,11 +1710,11 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                     if (ose3.OutSelect == OutSelValue.Time)
                     {
-                        text1 = " " + PCLRes.TXT_Hour + " ";
+                        unitSuffix = " " + PCLRes.TXT_Hour + " ";
                     }
                     else
                     {
-                        text1 = " % ";
+                        unitSuffix = " % ";
                     }
 
                     string so21v = Out2ValueFirst;
@@ -1740,11 +1740,11 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     }
                     else if (ose3.OutSelect == OutSelValue.Uout)
                     {
-                        s = ShortMode(ose3.OutSelect) + " > " + so21v + text1;
+                        s = ShortMode(ose3.OutSelect) + " > " + so21v + unitSuffix;
                     }
                     else
                     {
-                        s = ShortMode(ose3.OutSelect) + " < " + so21v + text1;
+                        s = ShortMode(ose3.OutSelect) + " < " + so21v + unitSuffix;
                     }
 
                     if (selectedOut2Connection != OutConnectValue.AND || SelectedOut2Second == OutSelValue.None)
@@ -1757,11 +1757,11 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 OutSelection ose4 = OutSelectionListSecond[(int)SelectedOut2Second];
                 if (ose4.OutSelect == OutSelValue.Time)
                 {
-                    text1 = " " + PCLRes.TXT_Hour + " ";
+                    unitSuffix = " " + PCLRes.TXT_Hour + " ";
                 }
                 else
                 {
-                    text1 = " % ";
+                    unitSuffix = " % ";
                 }
 
                 if (ose4.OutSelect != OutSelValue.None)
@@ -1782,11 +1782,11 @@ namespace Quint4ConfiguratorPcl.ViewModel
                         }
                         else if (ose4.OutSelect == OutSelValue.Uout)
                         {
-                            s = ShortMode(ose4.OutSelect) + " > " + so22v + text1;
+                            s = ShortMode(ose4.OutSelect) + " > " + so22v + unitSuffix;
                         }
                         else
                         {
-                            s = ShortMode(ose4.OutSelect) + " < " + so22v + text1;
+                            s = ShortMode(ose4.OutSelect) + " < " + so22v + unitSuffix;
                         }
 
                         sl.Add(s);
@@ -1802,11 +1802,11 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 if (ose5.OutSelect == OutSelValue.Time)
                 {
-                    text1 = " " + PCLRes.TXT_Hour + " ";
+                    unitSuffix = " " + PCLRes.TXT_Hour + " ";
                 }
                 else
                 {
-                    text1 = " % ";
+                    unitSuffix = " % ";
                 }
 
                 string so31v = out3ValueFirst;
@@ -1832,11 +1832,11 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 }
                 else if (ose5.OutSelect == OutSelValue.Uout)
                 {
-                    s = ShortMode(ose5.OutSelect) + " > " + so31v + text1;
+                    s = ShortMode(ose5.OutSelect) + " > " + so31v + unitSuffix;
                 }
                 else
                 {
-                    s = ShortMode(ose5.OutSelect) + " < " + so31v + text1;
+                    s = ShortMode(ose5.OutSelect) + " < " + so31v + unitSuffix;
                 }
 
 
@@ -1844,11 +1844,11 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 OutSelection ose6 = OutSelectionListSecond[(int)SelectedOut3Second];
                 if (ose6.OutSelect == OutSelValue.Time)
                 {
-                    text1 = " " + PCLRes.TXT_Hour + " ";
+                    unitSuffix = " " + PCLRes.TXT_Hour + " ";
                 }
                 else
                 {
-                    text1 = " % ";
+                    unitSuffix = " % ";
                 }
 
                 if (ose6.OutSelect != OutSelValue.None)
@@ -1869,11 +1869,11 @@ namespace Quint4ConfiguratorPcl.ViewModel
                         }
                         else if (ose6.OutSelect == OutSelValue.Uout)
                         {
-                            s = ShortMode(ose6.OutSelect) + " > " + so32v + text1;
+                            s = ShortMode(ose6.OutSelect) + " > " + so32v + unitSuffix;
                         }
                         else
                         {
-                            s = ShortMode(ose6.OutSelect) + " < " + so32v + text1;
+                            s = ShortMode(ose6.OutSelect) + " < " + so32v + unitSuffix;
                         }
 
                         sl.Add(s);
