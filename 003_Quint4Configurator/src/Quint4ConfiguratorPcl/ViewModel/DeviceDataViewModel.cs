@@ -221,8 +221,8 @@ namespace Quint4ConfiguratorPcl.ViewModel {
 
                 if (this.KMAT_Enabled) {
                     if (!string.IsNullOrEmpty(this.KMAT_OrderString)) {
-                        int dummy = Convert.ToInt16(this.KMAT_OrderString.ToCharArray()[0]);
-                        if (dummy != 255) {
+                        int firstCharCode = Convert.ToInt16(this.KMAT_OrderString.ToCharArray()[0]);
+                        if (firstCharCode != 255) {
                             line = PCLRes.TXS_Partnumber + " : " + this.KMAT_OrderString.Substring(0, 7);
                         }
                     }

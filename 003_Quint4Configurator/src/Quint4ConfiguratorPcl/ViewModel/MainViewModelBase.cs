@@ -1902,13 +1902,13 @@ namespace Quint4ConfiguratorPcl.ViewModel
             int inputVoltage = Configurator.GetIntValue(Parameters.InputVoltage);
             bool isPLUS = CheckBitSet((Byte)variant, 0);
 
-            bool isACInput = false;
+            bool isDCInput = false;
             if ((inputVoltage == 2) || (inputVoltage == 3) || (inputVoltage == 5) || (inputVoltage == 7)) // 2: 12V DC | 3: 24V DC | 5: 48 DC | 7: SPECIAL VARIANT
-                isACInput = true;
+                isDCInput = true;
             else
-                isACInput = false;
+                isDCInput = false;
 
-            if (isPLUS & isACInput) //OK
+            if (isPLUS & isDCInput) //OK
             {
                 double PlusMaxVolt = 28.1;
 
@@ -2185,8 +2185,8 @@ namespace Quint4ConfiguratorPcl.ViewModel
             {
                 SetProperty(ref dataSheetUrl, value, "DataSheetUrl");
                 //We need an underlying event, so that the view can listen for property changes.
-                var url = this.DataSheetUrlChanged;
-                if (url != null) url(this, EventArgs.Empty);
+                var handler = this.DataSheetUrlChanged;
+                if (handler != null) handler(this, EventArgs.Empty);
             }
         }
         private string dataSheetUrl;
@@ -3390,13 +3390,13 @@ namespace Quint4ConfiguratorPcl.ViewModel
             int inputVoltage = Configurator.GetIntValue(Parameters.InputVoltage);
             bool isPLUS = CheckBitSet((Byte)variant, 0);
 
-            bool isACInput = false;
+            bool isDCInput = false;
             if ((inputVoltage == 2) || (inputVoltage == 3) || (inputVoltage == 5)) // 2: 12V DC | 3: 24V DC | 5: 48 DC
-                isACInput = true;
+                isDCInput = true;
             else
-                isACInput = false;
+                isDCInput = false;
 
-            if (isPLUS & isACInput) //OK
+            if (isPLUS & isDCInput) //OK
             {
                 NeusteOutputVoltageValue = (Int32)(plusModeLimit * 1000.0d);
 
@@ -4533,10 +4533,10 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
         private int GetNomVoltage()
         {
-            int Uin = Configurator.GetIntValue(Parameters.OutputVoltage);
+            int Uout = Configurator.GetIntValue(Parameters.OutputVoltage);
             int Unom = 0;
 
-            switch (Uin)
+            switch (Uout)
             {
                 case 1:
                     Unom = 12;

@@ -2090,7 +2090,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
             }
         }
 
-        private string SetOut1LastValue(OutSelValue Selected)
+        private string GetOut1LastValue(OutSelValue Selected)
         {
             string value = string.Empty;
 
@@ -2117,7 +2117,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
             return value;
         }
 
-        private string SetOut2LastValue(OutSelValue Selected)
+        private string GetOut2LastValue(OutSelValue Selected)
         {
             string value = string.Empty;
 
@@ -2144,7 +2144,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
             return value;
         }
 
-        private string SetOut3LastValue(OutSelValue Selected)
+        private string GetOut3LastValue(OutSelValue Selected)
         {
             string value = string.Empty;
 
@@ -2315,7 +2315,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
 
                 SetProperty(ref selectedOut1First, value);
-                Out1ValueFirst = SetOut1LastValue(value);
+                Out1ValueFirst = GetOut1LastValue(value);
 
                 if (value == SelectedOut1Second)
                 {
@@ -2551,7 +2551,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 SetProperty(ref selectedOut1Second, value);
 
-                Out1ValueSecond = SetOut1LastValue(value);
+                Out1ValueSecond = GetOut1LastValue(value);
 
                 if (value == SelectedOut1First)
                 {
@@ -3138,7 +3138,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 SetProperty(ref selectedOut2First, value);
 
-                Out2ValueFirst = SetOut2LastValue(value);
+                Out2ValueFirst = GetOut2LastValue(value);
 
                 if (value == SelectedOut2Second)
                 {
@@ -3344,7 +3344,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 SetProperty(ref selectedOut2Second, value);
 
-                Out2ValueSecond = SetOut2LastValue(value);
+                Out2ValueSecond = GetOut2LastValue(value);
 
                 if (value == SelectedOut2First)
                 {
@@ -4061,7 +4061,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 SetProperty(ref selectedOut3First, value);
 
-                Out3ValueFirst = SetOut3LastValue(value);
+                Out3ValueFirst = GetOut3LastValue(value);
 
                 if (value == SelectedOut3Second)
                 {
@@ -4277,7 +4277,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 SetProperty(ref selectedOut3Second, value);
 
-                Out3ValueSecond = SetOut3LastValue(value);
+                Out3ValueSecond = GetOut3LastValue(value);
 
                 if (value == SelectedOut3First)
                 {
