@@ -16,7 +16,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
     public class MainViewModelBase : ViewModelBase
     {
         //********** Richtige Werte **************
-        const int NumberOfBocks = 128;
+        const int NumberOfBlocks = 128;
         const int BlockSize = 4;
 
         const string Quint4PowerSupply = "QUINT4-PS/";
@@ -318,7 +318,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                     byte[] receivedbuffer = new byte[BlockSize];
 
-                    for (i = 0; i < NumberOfBocks; i++)
+                    for (i = 0; i < NumberOfBlocks; i++)
                     {
 
                         Buffer.BlockCopy(Configurator.InternalBufferForDebugging, (i * 4), receivedbuffer, 0, 4);

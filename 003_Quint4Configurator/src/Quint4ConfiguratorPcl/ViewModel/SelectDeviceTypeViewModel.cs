@@ -12,7 +12,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
         private MainViewModelBase mainViewModel;
         private bool readButtonEnabled;
         private bool isACDCButtonEnabled;
-        private bool isDCCDCButtonEnabled;
+        private bool isDCDCButtonEnabled;
         private TrafficLight trafficLightsStart;
         private string trafficLightImageStart;
         private string message;
@@ -116,13 +116,13 @@ namespace Quint4ConfiguratorPcl.ViewModel
         {
             get
             {
-                return this.isDCCDCButtonEnabled;
+                return this.isDCDCButtonEnabled;
             }
 
             set
             {
                 SetProperty(
-                    ref this.isDCCDCButtonEnabled,
+                    ref this.isDCDCButtonEnabled,
                     value,
                     "IsDCDCButtonEnabled");
                 RaisePropertyChanged("IsDCDCButtonEnabled");
