@@ -1624,7 +1624,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             if (TotalRuntime > 0)
             {
-                Runtimehours = (double)TotalRuntime / 60.0;
+                Runtimehours = TotalRuntime / 60.0;
                 DeviceData.TotalOperatingTime = Runtimehours.ToString("N1");
             }
             else
@@ -1635,7 +1635,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             if (LastRuntime > 0)
             {
-                LastRuntimehours = (double)LastRuntime / 60.0;
+                LastRuntimehours = LastRuntime / 60.0;
                 DeviceData.LastOperatingTime = LastRuntimehours.ToString("N1");
             }
             else
@@ -1699,7 +1699,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
             for (int i = (int)Parameters.Cu_DeviceMark_01; i <= (int)Parameters.Cu_DeviceMark_63; i++)
             {
 
-                ichar = (int)Configurator.GetIntValue((Parameters)i);
+                ichar = Configurator.GetIntValue((Parameters)i);
 
                 if ((ichar == 0x00) || (ichar == 0xFF))
                     break;
@@ -5932,7 +5932,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             if (article.OUT_CHAR == Article.OutChar.F)
             {
-                Configurator.SetIntValue(Parameters.FuseTriggerFactor, (Int32)Math.Round((double)(100.0d * article.FM_CURR * article.V_OUT / article.Pnenn)));
+                Configurator.SetIntValue(Parameters.FuseTriggerFactor, (Int32)Math.Round(100.0d * article.FM_CURR * article.V_OUT / article.Pnenn));
 
 
                 if ((article.OUT_CHAR == Article.OutChar.F) && (!string.IsNullOrEmpty(article.conf.FM_TIME)))
