@@ -111,10 +111,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
             {
                 string lineCharacteristic = CreateLineCharacteristic(Characteristic);
                 string lineBoost = CreateLineBoostParameters();
-                string lineBuffer = AppSummaryBuilder.Build(lineCharacteristic, lineBoost);
-
-
-                return lineBuffer;
+                return AppSummaryBuilder.Build(lineCharacteristic, lineBoost);
             }
         }
 

@@ -131,9 +131,8 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 if (value.PartNo != null)
                 {
-                    string s = value.PartNo;
                     this.mainViewModel.ClearKMATSettings();
-                    this.configurationManager.LoadDeviceConfiguration(s, this.mainViewModel.Configurator);
+                    this.configurationManager.LoadDeviceConfiguration(value.PartNo, this.mainViewModel.Configurator);
                     this.mainViewModel.CopyFromModelToViewModel();
 
                     this.Visible = false;

@@ -66,8 +66,7 @@ namespace Quint4ConfiguratorPcl.ViewModel {
         /// </value>
         public string Summary_Version {
             get {
-                string version_label = "QUINT POWER Software" + Environment.NewLine + this.ProductCopyright + Environment.NewLine + "QUINT POWER Software Version: " + this.ProductBuild + Environment.NewLine;
-                return version_label;
+                return "QUINT POWER Software" + Environment.NewLine + this.ProductCopyright + Environment.NewLine + "QUINT POWER Software Version: " + this.ProductBuild + Environment.NewLine;
             }
         }
 
@@ -75,8 +74,7 @@ namespace Quint4ConfiguratorPcl.ViewModel {
         {
             get
             {
-                string version_information = "Example Devices GmbH" + Environment.NewLine + "D-00000 Exampletown" + Environment.NewLine + "Phone: +00(0)0000 0-00" + Environment.NewLine + "Fax:   +00(0)0000 0-00000" + Environment.NewLine;
-                return version_information;
+                return "Example Devices GmbH" + Environment.NewLine + "D-00000 Exampletown" + Environment.NewLine + "Phone: +00(0)0000 0-00" + Environment.NewLine + "Fax:   +00(0)0000 0-00000" + Environment.NewLine;
             }
         }
 

@@ -1567,8 +1567,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     // Kmatstring vorhanden dann ggf. zerlegen
 
 
-                    String[] KMATString = new String[20];
-                    KMATString = Configurator.KMAT_OrderString.Split('/');
+                    String[] KMATString = Configurator.KMAT_OrderString.Split('/');
                     DeviceData.KMAT_NoParams = KMATString.Length;
                     if ((KMATString.Length == 17) || (KMATString.Length == 2))
                     {
@@ -1912,8 +1911,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
             {
                 double PlusMaxVolt = 28.1;
 
-                string batman = (PlusMaxVolt).ToString("#.00");
-                OutputVoltage.OutputVoltageNFCMax = batman;
+                OutputVoltage.OutputVoltageNFCMax = PlusMaxVolt.ToString("#.00");
             }
 
 
@@ -5142,10 +5140,8 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     }
             }
 
-            Int32 iOutputCurrent = Convert.ToInt32(outputCurrent);
-
             // PoutNom in Watt
-            int PoutNom = OutputNom * iOutputCurrent;
+            int PoutNom = OutputNom * outputCurrent;
 
             if ((isDC_Input) && (PoutNom <= 120))
             {
@@ -5944,8 +5940,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
             else
             {
                 Configurator.SetIntValue(Parameters.FuseTriggerFactor, 100);
-                Int32 iFuseDelay = Convert.ToInt32(100);
-                Configurator.SetIntValue(Parameters.TFuseMax, iFuseDelay);
+                Configurator.SetIntValue(Parameters.TFuseMax, 100);
             }
             #endregion
         }

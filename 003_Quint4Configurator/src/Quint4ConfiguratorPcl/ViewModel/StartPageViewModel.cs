@@ -268,16 +268,13 @@ namespace Quint4ConfiguratorPcl.ViewModel
             }
             catch (NfcException error)
             {
-                string message = string.Empty;
                 if (error.Status == NfcError.NfcNotSupported)
                 {
-                    message = PCLRes.TX_ReaderNotConnected;
-                    this.Message = message;
+                    this.Message = PCLRes.TX_ReaderNotConnected;
                 }
                 else if (error.Status == NfcError.NoQuint4Device)
                 {
-                    message = PCLRes.TX_NoQuint4Device;
-                    this.Message = message;
+                    this.Message = PCLRes.TX_NoQuint4Device;
                 }
                 else
                 {
