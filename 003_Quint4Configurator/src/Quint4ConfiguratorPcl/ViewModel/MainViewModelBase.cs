@@ -321,7 +321,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     for (i = 0; i < NumberOfBlocks; i++)
                     {
 
-                        Buffer.BlockCopy(Configurator.InternalBufferForDebugging, (i * 4), receivedbuffer, 0, 4);
+                        Buffer.BlockCopy(Configurator.InternalBufferForDebugging, (i * BlockSize), receivedbuffer, 0, BlockSize);
                         String hexOutput = receivedbuffer[0].ToString("X2") + " " + receivedbuffer[1].ToString("X2") + " " + receivedbuffer[2].ToString("X2") + " " + receivedbuffer[3].ToString("X2");
                         ret.Add(hexOutput);
                     }

@@ -1447,7 +1447,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
         private string CreateLineOut1()
         {
             List<string> stringBuilder = new List<string>();
-            stringBuilder.Add("Out 1:");
+            stringBuilder.Add(LabelOut1 + ":");
 
             string invertOut = outInversionList.First(e => e.OutInvert.Equals(SelectedOut1Invert)).OutText;
             stringBuilder.Add(string.Format(PCLRes.TXS_SummaryOutDigitalPrecondition, invertOut));
@@ -1467,7 +1467,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
             }
             else
             {
-                stringBuilder.Add("Out 2:");
+                stringBuilder.Add(LabelOut2 + ":");
 
                 string invertOut = outInversionList.First(e => e.OutInvert.Equals(SelectedOut2Invert)).OutText;
                 stringBuilder.Add(string.Format(PCLRes.TXS_SummaryOutDigitalPrecondition, invertOut));
@@ -1480,7 +1480,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
         private string CreateLineOut1314()
         {
             List<string> stringBuilder = new List<string>();
-            stringBuilder.Add("Out 13/14:");
+            stringBuilder.Add(LabelOut1314 + ":");
 
             string invertOut = outOpenList.First(e => e.OutInvert.Equals(SelectedOut3Invert)).OutText;
             stringBuilder.Add(string.Format(PCLRes.TXS_SummaryOutDigitalPrecondition, invertOut));
