@@ -1147,7 +1147,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             if (string.IsNullOrEmpty(valIn))
             {
-                Message = Message = PCLRes.TXS_ValueEmpty;
+                Message = PCLRes.TXS_ValueEmpty;
                 valOut = valIn;
                 return false;
             }
@@ -2633,7 +2633,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                         Signalisation.SelectedOut1First = SignalisationViewModel.OutSelValue.Uin;
                         and0 = true;
 
-                        Signalisation.Out1ValueFirst = (Configurator.GetDoubleValue(Parameters.Out1VinTresVolt) / 1000.0d).ToString("#.00"); ;
+                        Signalisation.Out1ValueFirst = (Configurator.GetDoubleValue(Parameters.Out1VinTresVolt) / 1000.0d).ToString("#.00");
                     }
                     else
                     {
@@ -2645,7 +2645,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                             Signalisation.SelectedOut1Second = SignalisationViewModel.OutSelValue.Uin;
                             Signalisation.Out1ValueSecondEnabled = true;
 
-                            Signalisation.Out1ValueSecond = (Configurator.GetDoubleValue(Parameters.Out1VinTresVolt) / 1000.0d).ToString("#.00"); ;
+                            Signalisation.Out1ValueSecond = (Configurator.GetDoubleValue(Parameters.Out1VinTresVolt) / 1000.0d).ToString("#.00");
                         }
                     }
                 }
@@ -3200,7 +3200,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                         Signalisation.SelectedOut3First = SignalisationViewModel.OutSelValue.Uin;
                         and2 = true;
 
-                        Signalisation.Out3ValueFirst = (Configurator.GetDoubleValue(Parameters.Out3VinTresVolt) / 1000.0d).ToString("#.00"); ;
+                        Signalisation.Out3ValueFirst = (Configurator.GetDoubleValue(Parameters.Out3VinTresVolt) / 1000.0d).ToString("#.00");
                     }
                     else
                     {
@@ -3212,7 +3212,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                             Signalisation.SelectedOut3Second = SignalisationViewModel.OutSelValue.Uin;
                             Signalisation.Out3ValueSecondEnabled = true;
 
-                            Signalisation.Out3ValueSecond = (Configurator.GetDoubleValue(Parameters.Out3VinTresVolt) / 1000.0d).ToString("#.00"); ;
+                            Signalisation.Out3ValueSecond = (Configurator.GetDoubleValue(Parameters.Out3VinTresVolt) / 1000.0d).ToString("#.00");
                         }
                     }
                 }
