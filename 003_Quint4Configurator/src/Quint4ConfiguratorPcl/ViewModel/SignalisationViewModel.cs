@@ -4640,7 +4640,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
         }
         #endregion
 
-        #region unbekannte Operation
+        #region Ausgangsart für Ausgang 2
         public IList<string> Out2OutputTypeList
         {
             get
@@ -4784,7 +4784,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
         }
         #endregion
 
-        #region unbekannte Out-Enumeration
+        #region Out-Enumerationen
         public enum OutInvertValue
         {
             HIGH,
