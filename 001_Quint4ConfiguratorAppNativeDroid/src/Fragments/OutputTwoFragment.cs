@@ -47,7 +47,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
 			digitalFragment = new SignalingDigitalFragment();
 			digitalFragment.ViewModel = ViewModel.SignalingViewModel;
 
-			ChildFragmentManager.BeginTransaction().Replace(2131231061, digitalFragment).Commit();
+			ChildFragmentManager.BeginTransaction().Replace(Resource.Id.Out2SignalingTypeBody, digitalFragment).Commit();
 
             return view;
         }
