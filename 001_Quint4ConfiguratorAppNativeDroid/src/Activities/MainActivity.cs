@@ -105,7 +105,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Activities
             {
                 if (IsHomePage())
                 {
-                    DrawerLayout.OpenDrawer((int)Android.Support.V4.View.GravityCompat.Start);
+                    DrawerLayout.OpenDrawer(Android.Support.V4.View.GravityCompat.Start);
                 }
                 else
                 {
@@ -153,12 +153,12 @@ namespace Quint4ConfiguratorAppNative.Droid.Activities
 
         public void EnableMenuGesture()
         {
-            DrawerLayout.SetDrawerLockMode((int)Android.Support.V4.Widget.DrawerLayout.LockModeUnlocked);
+            DrawerLayout.SetDrawerLockMode(Android.Support.V4.Widget.DrawerLayout.LockModeUnlocked);
         }
 
         public void DisableMenuGesture()
         {
-            DrawerLayout.SetDrawerLockMode((int)Android.Support.V4.Widget.DrawerLayout.LockModeLockedClosed);
+            DrawerLayout.SetDrawerLockMode(Android.Support.V4.Widget.DrawerLayout.LockModeLockedClosed);
         }
 
         public void ExecuteBackPress(bool force = false)
@@ -167,7 +167,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Activities
 
             if (IsHomePage() || !PreferencesHelper.GetBoolean(Preference.EulaAccepted, false))
             {
-                if (DrawerLayout != null && DrawerLayout.IsDrawerOpen((int)GravityCompat.Start))
+                if (DrawerLayout != null && DrawerLayout.IsDrawerOpen(GravityCompat.Start))
                 {
                     DrawerLayout.CloseDrawers();
                     return;

@@ -87,7 +87,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
 			// loaded here because OnCreateOptionsMenu shows items only once ConfigurationLoaded is
 			// set.
 			BaseViewModel = ViewModel;
-			((ConfigurationViewModel)ViewModel).LoadConfiguration();
+			ViewModel.LoadConfiguration();
             ViewModel.AppId = DroidAppId;
 
             // Must run after the view model is in place, since it hands ViewModel.WriteNfcVM to
@@ -110,7 +110,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
             // Handlers are attached before the pending alerts below, so events raised from here on
             // reach this screen.
             RegisterEvents();
-			((ConfigurationViewModel)ViewModel).IsPrivacyPolicyAccepted = PreferencesHelper.GetBoolean(Preference.PrivacyPolicyAccepted, DefaultPrivacyPolicyAccepted);
+			ViewModel.IsPrivacyPolicyAccepted = PreferencesHelper.GetBoolean(Preference.PrivacyPolicyAccepted, DefaultPrivacyPolicyAccepted);
 
 			// These flags stay set while the screen is paused, so alerts raised meanwhile are
 			// shown on the next resume.
@@ -129,19 +129,19 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
         private void RegisterEvents()
         {
             ViewModel.PrivacyPolicyNotAccepted += Fragment_PrivacyPolicyNotAccepted;
-            ((ConfigurationViewModel)ViewModel).NoConnectivityDetected += Fragment_NoConnectivityDetected;
+            ViewModel.NoConnectivityDetected += Fragment_NoConnectivityDetected;
             ViewModel.DataSheetUrlObtained += Fragment_DataSheetUrlObtained;
             ViewModel.InvalidSignalingOr += Fragment_InvalidOR;
-			((ConfigurationViewModel)ViewModel).ConfigurationSaved += ConfigurationSavedEventHandler;
+			ViewModel.ConfigurationSaved += ConfigurationSavedEventHandler;
         }
 
         private void UnregisterEvents()
         {
             ViewModel.PrivacyPolicyNotAccepted -= Fragment_PrivacyPolicyNotAccepted;
-            ((ConfigurationViewModel)ViewModel).NoConnectivityDetected -= Fragment_NoConnectivityDetected;
+            ViewModel.NoConnectivityDetected -= Fragment_NoConnectivityDetected;
             ViewModel.DataSheetUrlObtained -= Fragment_DataSheetUrlObtained;
             ViewModel.InvalidSignalingOr -= Fragment_InvalidOR;
-			((ConfigurationViewModel)ViewModel).ConfigurationSaved -= ConfigurationSavedEventHandler;
+			ViewModel.ConfigurationSaved -= ConfigurationSavedEventHandler;
         }
 
         public override void OnPause()
@@ -167,7 +167,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
 		{	
 			// Until the configuration is loaded the menu stays empty; the restore item is kept
 			// only for NFC configurations.
-			if (((ConfigurationViewModel)ViewModel).ConfigurationLoaded)
+			if (ViewModel.ConfigurationLoaded)
 			{
                 inflater.Inflate(Resource.Menu.configuration_menu, menu);
 
@@ -201,11 +201,11 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
             // passes.
             if (temItemId == Resource.Id.menu_save)
             {
-                ((ConfigurationViewModel)ViewModel).SaveConfigurationAsync(string.IsNullOrEmpty(ViewModel.FileName));
+                ViewModel.SaveConfigurationAsync(string.IsNullOrEmpty(ViewModel.FileName));
             }
             else if (temItemId == Resource.Id.menu_info)
             {
-                ((BaseViewModel)ViewModel).GoToCompanyInfo();
+                ViewModel.GoToCompanyInfo();
             }
             else if (temItemId == Resource.Id.menu_share)
             {
@@ -213,7 +213,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
             }
             else if (temItemId == Resource.Id.menu_save_as)
             {
-                ((ConfigurationViewModel)ViewModel).SaveConfigurationAsync(true);
+                ViewModel.SaveConfigurationAsync(true);
             }
             else if (temItemId == Resource.Id.menu_datasheet)
             {
@@ -251,15 +251,15 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
         /// </summary>
         private void RestoreConfiguration()
         {
-            ((ConfigurationViewModel)ViewModel).AppViewModel.IsFactorySet = false;
+            ViewModel.AppViewModel.IsFactorySet = false;
 
             if (IsDefaultPowerSupply())
             {
-                ((ConfigurationViewModel)ViewModel).RestoreToDefaultDeviceConfiguration();
+                ViewModel.RestoreToDefaultDeviceConfiguration();
             }
             else if (IsKMATPreconfiguredPowerSupply())
             {
-                ((ConfigurationViewModel)ViewModel).RestoreToKMATConfiguration();
+                ViewModel.RestoreToKMATConfiguration();
             }
         }
 
@@ -280,7 +280,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
         /// </summary>
         private bool IsDefaultPowerSupply()
         {
-            return !((ConfigurationViewModel)ViewModel).AppViewModel.DeviceData.KMAT_Enabled;
+            return !ViewModel.AppViewModel.DeviceData.KMAT_Enabled;
         }
 
         /// <summary>
@@ -288,7 +288,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
         /// </summary>
         private bool IsCustomerSpecificPowerSupply()
         {
-            return ((ConfigurationViewModel)ViewModel).AppViewModel.DeviceData.KMAT_Enabled && ((ConfigurationViewModel)ViewModel).AppViewModel.DeviceData.KMAT_NoParams == 2;
+            return ViewModel.AppViewModel.DeviceData.KMAT_Enabled && ViewModel.AppViewModel.DeviceData.KMAT_NoParams == 2;
         }
 
         /// <summary>
@@ -296,7 +296,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
         /// </summary>
         private bool IsKMATPreconfiguredPowerSupply()
         {
-            return ((ConfigurationViewModel)ViewModel).AppViewModel.DeviceData.KMAT_Enabled && ((ConfigurationViewModel)ViewModel).AppViewModel.DeviceData.KMAT_NoParams == 17;
+            return ViewModel.AppViewModel.DeviceData.KMAT_Enabled && ViewModel.AppViewModel.DeviceData.KMAT_NoParams == 17;
         }
 
         /// <summary>
@@ -310,7 +310,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
 
         private void SaveConfiguration()
         {
-            ((ConfigurationViewModel)ViewModel).SaveConfiguration(null);
+            ViewModel.SaveConfiguration(null);
             Toast.MakeText(Activity, GetString(Resource.String.ConfigurationHasBeenSaved), ToastLength.Short).Show();
 		}
 
@@ -328,7 +328,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
             // Anchored on the fragment's root view rather than the coordinator layout used by the
             // other snackbars.
             snackbar = AndroidSystemHelper.CreateSnackbar(View, Resource.String.ThereAreDevicesWithHighTripTimesWithThisConfiguration, Snackbar.LengthLong, Resource.String.Change, 
-                            new Action<View>((v) => ((ConfigurationViewModel)ViewModel).GoToPrivacyPolicy()));
+                            new Action<View>((v) => ViewModel.GoToPrivacyPolicy()));
             snackbar.Show();
         }
 
@@ -549,7 +549,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
                 HideWriteNfcView();
                 backIsForcedManually = false;
             }
-            else if (((ConfigurationViewModel)ViewModel).ThereAreUnsavedChanges)
+            else if (ViewModel.ThereAreUnsavedChanges)
             {
                 ShowUnsavedChangesWarning();
                 backIsForcedManually = false;
@@ -634,7 +634,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
             {
                 if (ViewModel.DeviceMarkIsValid())
                 {
-                    fileName = FileNameGenerator.GenerateDefaultFileNameFromDeviceMark(((ConfigurationViewModel)ViewModel).AppViewModel.DeviceData.DeviceMark);
+                    fileName = FileNameGenerator.GenerateDefaultFileNameFromDeviceMark(ViewModel.AppViewModel.DeviceData.DeviceMark);
                     if (!StringsHelper.IsValidFileName(fileName))
                     {
                         fileName = StringsHelper.ReplaceInvalidCharacters(fileName);

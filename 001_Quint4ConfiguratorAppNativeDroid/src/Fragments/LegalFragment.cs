@@ -25,7 +25,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
 
 		public override void OnViewCreated(View view, Android.OS.Bundle savedInstanceState)
 		{
-			((ActionBarDrawerToggle)DrawerToggle).DrawerIndicatorEnabled = false;
+			DrawerToggle.DrawerIndicatorEnabled = false;
 			base.OnViewCreated(view, savedInstanceState);
 		}
 	}
