@@ -36,7 +36,7 @@ using View = Android.Views.View;
 
 namespace Quint4ConfiguratorAppNative.Droid.Fragments
 {
-	[MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.main_frame, true, int.MinValue, int.MinValue, int.MinValue, int.MinValue, int.MinValue, null, false, null, "", MvxPopBackStack.Inclusive)]
+	[MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.main_frame, true)]
 	[Register("ConfigurationFragment")]
 	public class ConfigurationFragment : 
         BaseFragment<ConfigurationViewModel>, ViewTreeObserver.IOnGlobalLayoutListener, IViewConfigurationCommander
