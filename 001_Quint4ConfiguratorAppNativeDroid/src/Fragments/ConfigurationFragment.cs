@@ -525,7 +525,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
         {
             writeNfcRootLayoutHeight = writeNfcRootLayout.Height;
 
-            if ((int)Build.VERSION.SdkInt < 16)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.JellyBean)
             {
                 writeNfcRootLayout.ViewTreeObserver.RemoveGlobalOnLayoutListener(this);    
             }
