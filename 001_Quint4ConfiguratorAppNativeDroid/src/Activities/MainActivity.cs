@@ -322,9 +322,8 @@ namespace Quint4ConfiguratorAppNative.Droid.Activities
         {
             var previousVersionCode = PreferencesHelper.GetInteger(Preference.AppVersionCode, 0);
             var currentVersionCode = AndroidSystemHelper.GetCurrentPackageVersionCode();
-            var result = previousVersionCode < currentVersionCode;
 
-            return result;
+            return previousVersionCode < currentVersionCode;
         }
 
         private void ResetFirstExecutionAfterUpdateFlag()

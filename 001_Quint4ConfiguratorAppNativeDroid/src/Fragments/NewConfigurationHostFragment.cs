@@ -62,8 +62,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
                 }
             };
 
-            PagerAdapter pagerAdapter = new ViewPagerFragmentAdapter(this.ChildFragmentManager, this.Context, fragments);
-            return pagerAdapter;
+            return new ViewPagerFragmentAdapter(this.ChildFragmentManager, this.Context, fragments);
         }
     }
 }

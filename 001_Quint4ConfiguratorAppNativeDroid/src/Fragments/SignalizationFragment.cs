@@ -76,8 +76,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
 					}
 			};
 
-			var adapter = new ViewPagerFragmentAdapter(ChildFragmentManager, Context, fragmentList);
-			return adapter;
+			return new ViewPagerFragmentAdapter(ChildFragmentManager, Context, fragmentList);
 		}
 
         public override bool OnNavigationBack()

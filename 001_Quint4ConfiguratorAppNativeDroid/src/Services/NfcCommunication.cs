@@ -133,8 +133,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Services
 
         private NfcAdapter GetDefaultNfcAdapter()
         {
-            NfcAdapter defaultNfcAdapter = NfcAdapter.GetDefaultAdapter(GetTopActivity());
-            return defaultNfcAdapter;
+            return NfcAdapter.GetDefaultAdapter(GetTopActivity());
         }
 
         public void DisableNfc()
