@@ -468,11 +468,11 @@ namespace Quint4ConfiguratorAppNative.Droid.Fragments
             animatorYWrite.Start();
             // Visibility changes to Gone only when the slide ends, so the panel stays visible
             // while it moves out.
-            animatorYWrite.AnimationEnd += (IntentSender, arg) => { writeNfcRootLayout.Visibility = ViewStates.Gone; };
+            animatorYWrite.AnimationEnd += (sender, arg) => { writeNfcRootLayout.Visibility = ViewStates.Gone; };
 
             var animatorAlphaWrite = CreateAlphaAnimator(1f, 0f, writeShadowLayout);
             animatorAlphaWrite.Start();
-            animatorAlphaWrite.AnimationEnd += (IntentSender, arg) => { writeShadowLayout.Visibility = ViewStates.Gone; };
+            animatorAlphaWrite.AnimationEnd += (sender, arg) => { writeShadowLayout.Visibility = ViewStates.Gone; };
 
             NotifyWriteFragmentVisibilityChange(false);
 

@@ -27,13 +27,13 @@ namespace Quint4ConfiguratorAppNative.Droid.Utils
 
         public static void HideKeyboard(this Activity activity)
         {
-            var InputMethodManager = (InputMethodManager)activity.GetSystemService(Application.InputMethodService);
-            if (InputMethodManager != null)
+            var inputMethodManager = (InputMethodManager)activity.GetSystemService(Application.InputMethodService);
+            if (inputMethodManager != null)
             {
                 var token = activity.CurrentFocus?.WindowToken;
                 if (token != null)
                 {
-                    InputMethodManager.HideSoftInputFromWindow(token, HideSoftInputFlags.NotAlways);
+                    inputMethodManager.HideSoftInputFromWindow(token, HideSoftInputFlags.NotAlways);
                 }
             }
         }

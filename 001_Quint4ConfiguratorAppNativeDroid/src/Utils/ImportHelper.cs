@@ -103,7 +103,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Utils
             String filePath = Application.Context.FilesDir.ToString() + File.Separator + fileName;
             if (FileExists(filePath))
             {
-                filePath = AppendTypeStampToFileName(filePath);
+                filePath = AppendTimeStampToFileName(filePath);
             }
             if (!StreamUtils.CreateFileFromStream(input, filePath))
             {
@@ -140,7 +140,7 @@ namespace Quint4ConfiguratorAppNative.Droid.Utils
             return System.IO.File.Exists(filePath);
         }
 
-        private static String AppendTypeStampToFileName(string fullPath)
+        private static String AppendTimeStampToFileName(string fullPath)
         {
             string dateStamp = DateTime.Now.ToString("yyyyMMdd-hhmmssfff");
             return Path.GetDirectoryName(fullPath) + File.Separator + Path.GetFileNameWithoutExtension(fullPath) + "-" + dateStamp + Path.GetExtension(fullPath);
